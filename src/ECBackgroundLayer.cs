@@ -1,0 +1,15 @@
+/*
+ * Pins the background layer to its parent's origin every frame, in the editor as well.
+ */
+using UnityEngine;
+
+[ExecuteInEditMode]
+public class ECBackgroundLayer : MonoBehaviour
+{
+	public Vector2 Size;
+	
+	void Update()
+	{
+		transform.localPosition = Vector3.zero;
+	}
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class ECClass4F14LightMask : ECTouchEvent {
+
+	public override bool OnTouch ()
+	{
+		return true;
+	}
+}

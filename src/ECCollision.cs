@@ -1,0 +1,13 @@
+/*
+ * Pins the collision object to its parent's origin every frame, in the editor as well.
+ */
+using UnityEngine;
+
+[ExecuteInEditMode]
+public class ECCollision : MonoBehaviour
+{
+	void Update()
+	{
+		transform.localPosition = Vector3.zero;
+	}
+}

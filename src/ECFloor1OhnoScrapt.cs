@@ -1,0 +1,55 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+
+public class ECFloor1OhnoScrapt : ECScrapEvent
+{
+	public override bool OnTouch()
+	{
+		if (FlagManager.Instance.GetFlagStatus(this.Flag) != 4)
+		{
+			if (this.Sound != null)
+			{
+				GameManager.Sound.PlaySE(this.Sound.name.ToString());
+			}
+			base.StartCoroutine(this.StartEvent());
+			return true;
+		}
+		return false;
+	}
+
+	private IEnumerator StartEvent()
+	{
+		IEnumerator enumerator = base.transform.GetEnumerator();
+		try
+		{
+			while (enumerator.MoveNext())
+			{
+				Transform t = (Transform)enumerator.Current;
+				t.gameObject.SetActive(false);
+			}
+		}
+		finally
+		{
+			IDisposable disposable;
+			if ((disposable = (enumerator as IDisposable)) != null)
+			{
+				disposable.Dispose();
+			}
+		}
+		NotificationCenter.Instance.PostNotification("MSG_GET_SCRAP", this.ScrapFlag);
+		while (Singleton<GUIGroup>.Instance.ScrapDetail.gameObject.activeInHierarchy)
+		{
+			yield return new WaitForSeconds(0.1f);
+		}
+		GameController.Instance.Lock();
+		NotificationCenter.Instance.PostNotification("MSG_TEXT_EVENT", Strings.LK_CORRIDOR_OTO_SAEKO);
+		yield return new WaitForSeconds(3f);
+		FlagManager.Instance.SetFlagStatus(ECEventFlags.hint_04, 2);
+		FlagManager.Instance.SetFlagStatus(ECEventFlags.LK_SCRAP_ONOMEMO_SAEKO, 1);
+		FlagManager.Instance.SetFlagStatus(this.Flag, 4, true, true);
+		GameController.Instance.UnLock();
+		yield break;
+	}
+}

@@ -1,0 +1,61 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+
+public class ECFloor4ScrapEvent : ECScrapEvent
+{
+	public override bool OnTouch()
+	{
+		if (FlagManager.Instance.GetFlagStatus(this.Flag) != 4)
+		{
+			if (this.Sound != null)
+			{
+				GameManager.Sound.PlaySE(this.Sound.name.ToString());
+			}
+			base.StartCoroutine(this.StartEvent());
+			return true;
+		}
+		return false;
+	}
+
+	private IEnumerator StartEvent()
+	{
+		IEnumerator enumerator = base.transform.GetEnumerator();
+		try
+		{
+			while (enumerator.MoveNext())
+			{
+				Transform t = (Transform)enumerator.Current;
+				t.gameObject.SetActive(false);
+			}
+		}
+		finally
+		{
+			IDisposable disposable;
+			if ((disposable = (enumerator as IDisposable)) != null)
+			{
+				disposable.Dispose();
+			}
+		}
+		NotificationCenter.Instance.PostNotification("MSG_GET_SCRAP", this.ScrapFlag);
+		while (Singleton<GUIGroup>.Instance.ScrapDetail.gameObject.activeInHierarchy)
+		{
+			yield return new WaitForSeconds(0.1f);
+		}
+		GameController.Instance.Lock();
+		yield return new WaitForSeconds(1f);
+		NotificationCenter.Instance.PostNotification("MSG_TEXT_EVENT", Strings.LK_EVENTTEXT_OP10.ToString());
+		yield return new WaitForSeconds(5f);
+		NotificationCenter.Instance.PostNotification("MSG_TEXT_EVENT", Strings.LK_EVENTTEXT_OP11.ToString());
+		yield return new WaitForSeconds(5f);
+		NotificationCenter.Instance.PostNotification("MSG_TEXT_EVENT", Strings.LK_EVENTTEXT_OP12.ToString());
+		yield return new WaitForSeconds(3f);
+		FlagManager.Instance.SetFlagStatus(this.Flag, 4);
+		FlagManager.Instance.SetFlagStatus(ECEventFlags.floor4_ghost_generator, 1);
+		FlagManager.Instance.SetFlagStatus(this.ScrapFlag, 1, true, true);
+		GameController.Instance.UnLock();
+		Singleton<GUIGroup>.Instance.HUD.ShowMapTutorial();
+		yield break;
+	}
+}

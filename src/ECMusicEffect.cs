@@ -1,0 +1,19 @@
+using UnityEngine;
+
+public class ECMusicEffect : ECEvent
+{
+	public AudioSource Audio;
+
+	protected override void FrameUpdate()
+	{
+		if (PlayerDatas.Instance.IsEnableSound)
+		{
+			float magnitude = (GameController.Instance.CurrentScene.SceneCamera.transform.position - base.transform.position).magnitude;
+			this.Audio.volume = 1f - Mathf.Clamp01(magnitude / this.Audio.maxDistance);
+		}
+		else
+		{
+			this.Audio.volume = 0f;
+		}
+	}
+}

@@ -1,0 +1,16 @@
+using UnityEngine;
+
+public class ECPerfabLoaderEvent : ECEvent {
+
+	public GameObject Prefab;
+
+	public override void Initialize()
+	{
+		base.Initialize ();
+
+		var obj = GameManager.Instantiate (Prefab) as GameObject;
+		obj.transform.SetParent(this.transform);
+		obj.transform.localPosition = Vector3.zero;
+		obj.transform.localRotation = Quaternion.identity;
+	}
+}

@@ -1,0 +1,27 @@
+using UnityEngine;
+
+public class ECPhotoDoorEvent : ECTouchEvent {
+
+    public override bool OnTouch()
+    {
+
+        if (Flag == string.Empty) return false;
+        if (FlagManager.Instance.GetFlagStatus(Flag) != 4)
+		{
+	        if (NeedItem != string.Empty && Singleton<ItemManager>.Instance.CurrentItem != NeedItem)
+	        {
+			GameManager.Sound.PlaySE(Sounds.se_door_lock);
+			NotificationCenter.Instance.PostNotification ("MSG_TEXT_EVENT", Strings.LK_COMMON_LOCK.ToString());
+	        	return false;
+	        }
+	
+			if (OverItem) Singleton<ItemManager>.Instance.Remove(NeedItem);
+			if (Sound != null) GameManager.Sound.PlaySE(Sound.name.ToString());
+			FlagManager.Instance.SetFlagStatus(ECEventFlags.photoroom_open, 1);
+            FlagManager.Instance.SetFlagStatus(Flag, 4, true, true);
+		}
+
+        return true;
+    }
+
+}

@@ -1,0 +1,8 @@
+/*
+ * Behaves exactly as ECSilverlightEvent, under its own type.
+ */
+using UnityEngine;
+
+public class ECSilverlightMarkEvent : ECSilverlightEvent
+{
+}

@@ -1,0 +1,6 @@
+public enum ECStyleTypes
+{
+	Position,
+	Scale,
+	Rotation,
+}

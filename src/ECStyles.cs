@@ -1,0 +1,8 @@
+/*
+ * Empty marker component with no members.
+ */
+using UnityEngine;
+
+public class ECStyles: MonoBehaviour
+{
+}

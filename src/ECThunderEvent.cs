@@ -1,0 +1,8 @@
+/*
+ * Adds nothing to ECEvent.
+ */
+using UnityEngine;
+
+public class ECThunderEvent: ECEvent
+{
+}

@@ -1,0 +1,9 @@
+public enum GameStatus
+{
+	Stay,
+	Initialize,
+	Playing,
+	Pause,
+	Clear,
+	Over
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class HorrorProduction : MonoBehaviour
+{
+	public virtual void Play()
+	{
+	}
+}

@@ -1,0 +1,8 @@
+public enum HorrorProductionTypes
+{
+	Ghost2DSceneSlide,
+	GhostScreenTap,
+	GhostShakeBag,
+	Ghost2DLayerClose,
+	Ghost3DCameraRotating,
+}

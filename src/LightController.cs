@@ -1,0 +1,30 @@
+using UnityEngine;
+
+public class LightController : MonoBehaviour 
+{
+	public GameObject LightObject;
+	public GameObject MaskObject;
+	
+	void Awake()
+	{
+		NotificationCenter.Instance.AddObserver(this, OnLightChanged, "MSG_FLASHLIGHT_UPDATED");
+		OnLightChanged(PlayerDatas.Instance.IsFlashLightOn);
+	}
+	
+	void OnDestroy()
+	{
+		NotificationCenter.Instance.RemoveObserver(this, "MSG_FLASHLIGHT_UPDATED");
+	}
+	
+	void OnLightChanged(object light)
+	{
+		bool flag = (bool)light;
+		
+		LightObject.SetActive(flag);
+		
+		if (MaskObject != null)
+		{
+			MaskObject.SetActive(!flag);
+		}
+	}
+}

@@ -1,0 +1,6 @@
+public enum LoopTypes
+{
+	None,
+	Loop,
+	Pingpong
+}

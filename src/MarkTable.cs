@@ -1,0 +1,7 @@
+using UnityEngine;
+using System.Collections.Generic;
+
+public class MarkTable : ScriptableObject
+{
+	public List<MarkData> Datas = new List<MarkData>();
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+using System.Collections.Generic;
+
+public class SaveTable : ScriptableObject
+{
+    public List<SaveData> Datas = new List<SaveData>();
+}

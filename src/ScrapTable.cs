@@ -1,0 +1,7 @@
+using UnityEngine;
+using System.Collections.Generic;
+
+public class ScrapTable : ScriptableObject
+{
+	public List<ScrapData> Datas = new List<ScrapData>();
+}
