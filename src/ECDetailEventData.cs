@@ -28,7 +28,7 @@ public class ECDetailEventData : MonoBehaviour
 
 	protected virtual void Update()
 	{
-		ECScene.CheckEventHint(GameManager.Display.UICamera, GameController.Instance.IsLock || Singleton<GUIGroup>.Instance.IsHintedUIButton || Singleton<GUIGroup>.Instance.IsSubShowed2);
+		ECScene.CheckEventHint(GameManager.Display.UICamera, GameController.Instance.IsLock || Singleton<GUIGroup>.Instance.IsHintedUIButton || Singleton<GUIGroup>.Instance.IsSubShowed2, null);
 	}
 
 	public virtual void OnCreate()

@@ -1,6 +1,5 @@
 using System.ComponentModel;
 
-public delegate void PropertyChangedEventHandler(object sender, PropertyChangedEventArgs e);
 
 public interface INotifyPropertyChanged
 {

@@ -398,7 +398,7 @@ public class PipeDetailEventItem : Button
 
 	public void Initialize ()
 	{
-		if (PipeType == PipeDetailEventItemTypes.None)
+		if (PipeType == PipeDetailEventItemTypes.Nothing)
 		{
 			PipeSprite.gameObject.SetActive (false);
 			Destroy (GetComponent <BoxCollider2D>());

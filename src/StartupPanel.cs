@@ -474,7 +474,7 @@ public class StartupPanel : Panel
 		PlayerPrefs.SetString ("ItemControllerItems", "[\"item_cat\",\"item_flashlight2\",\"item_block_1\",\"item_magnet\",\"item_block_3\",\"item_boarderaser\",\"item_stalkerphoto\",\"item_bar\",\"item_block_4\",\"item_driver\",\"item_ingashi\",\"item_block_2\"]");
 		// The scene is stored by enum member name, so renaming an ECScene member breaks saved
 		// scene lookups.
-		PlayerPrefs.SetString ("CurrentScene", ECScene.floor1.ToString ());
+		PlayerPrefs.SetString ("CurrentScene", "floor1");
 		PlayerPrefs.SetString ("CurrentSource", string.Empty);
 		PlayerPrefs.SetInt ("CurrentFloor", 0);
 		PlayerPrefs.SetString ("CoinCount", "ucALZ6h&+@");
@@ -636,7 +636,7 @@ public class StartupPanel : Panel
 		// entrance_item_speed being Done below.
 		PlayerPrefs.SetString ("ItemControllerItems", "[\"item_cat\",\"item_flashlight2\",\"item_block_1\",\"item_speed\",\"item_boarderaser\",\"item_stalkerphoto\",\"item_magnet\",\"item_block_3\",\"item_bar\",\"item_block_4\",\"item_driver\",\"item_ingashi\",\"item_block_2\"]");
 		// Continues in the photoroom scene with an empty source.
-		PlayerPrefs.SetString ("CurrentScene", ECScene.photoroom.ToString ());
+		PlayerPrefs.SetString ("CurrentScene", "photoroom");
 		PlayerPrefs.SetString ("CurrentSource", string.Empty);
 		PlayerPrefs.SetInt ("CurrentFloor", 1);
 		PlayerPrefs.SetString ("CoinCount", "bcHLZ6h&+@");
@@ -818,7 +818,7 @@ public class StartupPanel : Panel
 		// The selected item, item_driver, is one of the ids listed in the inventory below.
 		PlayerPrefs.SetString ("ItemControllerCurrentItem", "item_driver");
 		PlayerPrefs.SetString ("ItemControllerItems", "[\"item_cat\",\"item_flashlight2\",\"item_block_1\",\"item_speed\",\"item_boarderaser\",\"item_stalkerphoto\",\"item_magnet\",\"item_block_3\",\"item_key_photoroom\",\"item_bar\",\"item_block_4\",\"item_driver\",\"item_ingashi\"]");
-		PlayerPrefs.SetString ("CurrentScene", ECScene.class3f22r.ToString ());
+		PlayerPrefs.SetString ("CurrentScene", "class3f22r");
 		// CurrentSource names the entry point that GameContinue passes to LoadScene along with the
 		// scene.
 		PlayerPrefs.SetString ("CurrentSource", "door2");
@@ -983,7 +983,7 @@ public class StartupPanel : Panel
 		PlayerPrefs.SetInt ("IsFlashLightOn", 1);
 		PlayerPrefs.SetString ("ItemControllerCurrentItem", string.Empty);
 		PlayerPrefs.SetString ("ItemControllerItems", "[\"item_cat\",\"item_flashlight2\"]");
-		PlayerPrefs.SetString ("CurrentScene", ECScene.class4f14r.ToString ());
+		PlayerPrefs.SetString ("CurrentScene", "class4f14r");
 		PlayerPrefs.SetString ("CurrentSource", "door1");
 		// Coin flags match Save1 except coin_10, which matches Save1's 0.
 		PlayerPrefs.SetString ("CoinCount", "uwHLZ6h&+@");

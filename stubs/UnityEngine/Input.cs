@@ -1,0 +1,105 @@
+// Stand-in for the Unity engine: Input, whose mouse and keys the host sets; the Down and Up states last the one frame of the change.
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    public static class Input
+    {
+        private static Vector3 mouse;
+        private static readonly bool[] held = new bool[3];
+        private static readonly bool[] heldLastFrame = new bool[3];
+        private static readonly bool[] pressedThisFrame = new bool[3];
+        private static readonly bool[] releasedThisFrame = new bool[3];
+        private static readonly HashSet<KeyCode> queuedKeys = new HashSet<KeyCode>();
+        private static readonly HashSet<KeyCode> keysThisFrame = new HashSet<KeyCode>();
+
+        public static Vector3 mousePosition
+        {
+            get { return mouse; }
+        }
+
+        // No touch screen: the game takes the mouse path.
+        public static int touchCount
+        {
+            get { return 0; }
+        }
+
+        public static Touch GetTouch(int index)
+        {
+            return default(Touch);
+        }
+
+        public static bool GetMouseButton(int button) { return held[button]; }
+        public static bool GetMouseButtonDown(int button) { return pressedThisFrame[button]; }
+        public static bool GetMouseButtonUp(int button) { return releasedThisFrame[button]; }
+        public static bool GetKeyDown(KeyCode key) { return keysThisFrame.Contains(key); }
+        public static bool GetKey(KeyCode key) { return keysThisFrame.Contains(key); }
+        public static bool GetButton(string buttonName) { return false; }
+        public static bool GetButtonUp(string buttonName) { return false; }
+
+        public static float GetAxis(string axisName)
+        {
+            return 0f;
+        }
+
+        // Host side: the mouse in screen pixels and the state of its left button.
+        public static void SetMouse(Vector3 position, bool pressed)
+        {
+            mouse = position;
+            held[0] = pressed;
+        }
+
+        // Host side: a key pressed for the next frame.
+        public static void PressKey(KeyCode key)
+        {
+            queuedKeys.Add(key);
+        }
+
+        internal static void NewFrame()
+        {
+            for (int i = 0; i < held.Length; i++)
+            {
+                pressedThisFrame[i] = held[i] && !heldLastFrame[i];
+                releasedThisFrame[i] = !held[i] && heldLastFrame[i];
+                heldLastFrame[i] = held[i];
+            }
+            keysThisFrame.Clear();
+            keysThisFrame.UnionWith(queuedKeys);
+            queuedKeys.Clear();
+        }
+
+        internal static void Reset()
+        {
+            mouse = Vector3.zero;
+            for (int i = 0; i < held.Length; i++)
+                held[i] = heldLastFrame[i] = pressedThisFrame[i] = releasedThisFrame[i] = false;
+            queuedKeys.Clear();
+            keysThisFrame.Clear();
+        }
+    }
+
+    public enum KeyCode
+    {
+        None = 0,
+        Backspace = 8,
+        Tab = 9,
+        Return = 13,
+        Escape = 27,
+        Space = 32
+    }
+
+    public enum TouchPhase
+    {
+        Began,
+        Moved,
+        Stationary,
+        Ended,
+        Canceled
+    }
+
+    public struct Touch
+    {
+        public Vector2 position { get; set; }
+        public TouchPhase phase { get; set; }
+    }
+}
