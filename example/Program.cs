@@ -111,6 +111,8 @@ public static class Program
     // The renderer's stand-in: what is on the screen, as the active panels and text meshes.
     public static void Look()
     {
+        foreach (Panel panel in UnityEngine.Object.FindObjectsOfType<Panel>())
+            Console.WriteLine("  panel " + panel.name);
         foreach (tk2dTextMesh text in UnityEngine.Object.FindObjectsOfType<tk2dTextMesh>())
         {
             if (text.enabled && !string.IsNullOrEmpty(text.text))

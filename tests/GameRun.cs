@@ -1,4 +1,4 @@
-// Runs the game in the test process: a fresh start over a temporary data folder, and the host's input.
+// Runs the game in the test process: a fresh start over a temporary data folder, the host's input, and what the game printed.
 using System;
 using System.IO;
 using UnityEngine;
@@ -9,11 +9,20 @@ using Xunit;
 public abstract class GameRun : IDisposable
 {
     private readonly string folder = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));
+    private readonly TextWriter console = Console.Out;
+    private readonly StringWriter output = new StringWriter();
 
     protected GameRun()
     {
         Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", folder);
+        Console.SetOut(output);
         Restart(false);
+    }
+
+    // What the game and the stand-ins printed so far.
+    protected string Output
+    {
+        get { return output.ToString(); }
     }
 
     // A new start of the program: nothing kept in memory, the saved data read back from the folder.
@@ -28,10 +37,36 @@ public abstract class GameRun : IDisposable
         }
     }
 
+    // A start past the first-run notice: the title shows.
+    protected void StartWithGameData()
+    {
+        PlayerPrefs.SetInt("IsHasGameData", 1);
+        PlayerPrefs.Save();
+        Restart();
+    }
+
+    protected static void Tap(string name)
+    {
+        Assert.True(Program.Tap(name), "nothing to tap named " + name);
+    }
+
+    protected static void Wait(float seconds)
+    {
+        Host.Run(seconds);
+    }
+
+    protected static T Shown<T>() where T : Panel
+    {
+        T[] panels = UnityEngine.Object.FindObjectsOfType<T>();
+        return panels.Length > 0 ? panels[0] : null;
+    }
+
     public void Dispose()
     {
+        Assert.Empty(Host.Exceptions);
         Host.Reset();
         NotificationCenter.Instance.Observers.Clear();
+        Console.SetOut(console);
         if (Directory.Exists(folder))
             Directory.Delete(folder, true);
     }

@@ -5,9 +5,6 @@ public class ShareService
 {
     public static ShareService Instance { get; } = new ShareService();
 
-    public string LastMessage { get; private set; }
-    public string LastImage { get; private set; }
-
     public void ShowShareView(string message)
     {
         ShowShareView(message, null);
@@ -15,8 +12,6 @@ public class ShareService
 
     public void ShowShareView(string message, string imageBase64)
     {
-        LastMessage = message;
-        LastImage = imageBase64;
         Console.WriteLine("[Share] " + message + (imageBase64 == null ? "" : " (image, " + imageBase64.Length + " base64 characters)"));
     }
 

@@ -44,3 +44,14 @@ namespace UnityEngine
         }
     }
 }
+
+namespace UnityEngine
+{
+    public static class Handheld
+    {
+        public static void Vibrate()
+        {
+            System.Console.WriteLine("[Device] Vibrate");
+        }
+    }
+}

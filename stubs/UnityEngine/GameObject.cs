@@ -8,6 +8,7 @@ namespace UnityEngine
     public sealed class GameObject : Object
     {
         [NonSerialized] internal readonly List<Component> components = new List<Component>();
+        [NonSerialized] internal bool isAsset;
         private bool active = true;
 
         public int layer { get; set; }
@@ -54,7 +55,7 @@ namespace UnityEngine
                 if (!active || destroyed)
                     return false;
                 Transform parent = transform.parent;
-                return parent == null || parent.gameObject.activeInHierarchy;
+                return parent == null ? !isAsset : parent.gameObject.activeInHierarchy;
             }
         }
 

@@ -25,6 +25,13 @@ namespace UnityEngine
 
         public static bool QuitRequested { get; internal set; }
 
+        // A new object standing for a prefab asset: outside the scene (never awoken, updated, hit or
+        // found), and cloned by Instantiate as active as it is set.
+        public static GameObject Prefab(string name)
+        {
+            return new GameObject(name) { isAsset = true };
+        }
+
         // Runs one frame of Time.deltaTime.
         public static void Frame()
         {

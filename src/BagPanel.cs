@@ -1,0 +1,6 @@
+/*
+ * The bag: the items the player holds.
+ */
+public class BagPanel : Panel
+{
+}

@@ -1,0 +1,37 @@
+/*
+ * A button of the user interface: pressed and released over its collider, as the UI camera sees
+ * it, it sends Method to Receiver with itself as the argument. Tag is what the button stands for.
+ */
+using UnityEngine;
+
+public class Button : MonoBehaviour
+{
+    public GameObject Receiver;
+    public string Method;
+    public Object Tag;
+
+    private bool pressed;
+
+    void Update()
+    {
+        if (Input.GetMouseButtonDown(0))
+        {
+            pressed = IsUnderMouse();
+        }
+        else if (Input.GetMouseButtonUp(0))
+        {
+            if (pressed && IsUnderMouse() && Receiver != null)
+            {
+                Receiver.SendMessage(Method, this);
+            }
+            pressed = false;
+        }
+    }
+
+    private bool IsUnderMouse()
+    {
+        Vector2 point = GameManager.Display.UICamera.ScreenToWorldPoint(Input.mousePosition);
+        RaycastHit2D hit = Physics2D.Raycast(point, Vector2.zero);
+        return hit.collider != null && hit.collider.gameObject == gameObject;
+    }
+}
