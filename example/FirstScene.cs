@@ -7,7 +7,7 @@ public static partial class FirstScene
 {
     public const int UILayer = 5;
 
-    // The user interface lives around the origin, seen by the UI camera one pixel a unit; the rooms far to the side.
+    // The user interface lives around the origin, seen by the UI camera one pixel a unit; the room prefabs stand far to the side.
     public static readonly Vector3 ScenePosition = new Vector3(10000f, 0f, 0f);
 
     public static void Build()
@@ -22,7 +22,8 @@ public static partial class FirstScene
         game.DisplayManager = Node("Display", manager.transform).AddComponent<DisplayManager>();
         game.DisplayManager.UICamera = UICamera(game.DisplayManager.transform);
 
-        Root("MasterDatas").AddComponent<MasterDatas>().Fill();
+        master = Root("MasterDatas").AddComponent<MasterDatas>();
+        master.Fill();
         Root("Navigation").AddComponent<Navigation>();
         Root("FlagManager").AddComponent<FlagManager>();
         Root("ItemManager").AddComponent<ItemManager>();
@@ -44,11 +45,14 @@ public static partial class FirstScene
         gameController.SceneParent = Node("SceneParent", null, ScenePosition.x, ScenePosition.y).transform;
 
         GUI();
+        Rooms();
 
         foreach (GameObject root in roots)
             root.SetActive(true);
         roots.Clear();
     }
+
+    private static MasterDatas master;
 
     private static readonly System.Collections.Generic.List<GameObject> roots = new System.Collections.Generic.List<GameObject>();
 

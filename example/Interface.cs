@@ -34,6 +34,7 @@ public static partial class FirstScene
         gui.Bag = Bag(t);
         gui.Map = Map(t);
         gui.Detail = Detail(t);
+        DebugPanel(t);
         gui.SubPanels = new[] { gui.Bag.gameObject, gui.Map.gameObject, gui.Shop.gameObject, gui.Hint.gameObject, gui.Scrap.gameObject, gui.ScrapDetail.gameObject, gui.Detail.gameObject, gui.Setting.gameObject, gui.Mark.gameObject, gui.SaveData.gameObject };
 
         gui.AttentionPanelPrefab = Attention();
@@ -44,6 +45,19 @@ public static partial class FirstScene
         Resources.Add("MessageDialog", Dialog<MessageDialog>("MessageDialog").gameObject);
         Resources.Add("MessageGiftDialog", Dialog<MessageGiftDialog>("MessageGiftDialog").gameObject);
         Resources.Add("share_image", new Texture2D(640, 640) { name = "share_image" });
+    }
+
+    // The debug overlay: a corner button shows or hides its tools.
+    private static void DebugPanel(Transform parent)
+    {
+        var panel = Panel<GUIDebugPanel>("GUIDebugPanel", parent, -700f, false);
+        panel.gameObject.SetActive(true);
+        GameObject p = panel.gameObject;
+        Button("DebugToggle", p.transform, 330f, -610f, p, "ShowDebugPanel", 60f, 60f);
+        panel.Foreground.gameObject.SetActive(false);
+        string[] tools = { "ItemAdd", "AddDiamond", "AddGolden", "Initialize" };
+        for (int i = 0; i < tools.Length; i++)
+            Button(tools[i], panel.Foreground, 270f, -540f + i * 70f, p, tools[i], 170f, 60f);
     }
 
     // A panel built as a prefab: outside the scene until the game instantiates it.

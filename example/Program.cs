@@ -68,32 +68,32 @@ public static class Program
     // Presses and releases the mouse over the collider of the active object of that name, through the camera that shows it.
     public static bool Tap(string name)
     {
-        Vector3? screen = ScreenPointOf(name);
-        if (screen == null)
+        foreach (BoxCollider2D box in UnityEngine.Object.FindObjectsOfType<BoxCollider2D>())
         {
-            Console.WriteLine("nothing to tap named " + name);
-            return false;
+            if (box.name == name && box.enabled)
+                return Tap(box.gameObject);
         }
+        foreach (BoxCollider box in UnityEngine.Object.FindObjectsOfType<BoxCollider>())
+        {
+            if (box.name == name && box.enabled)
+                return Tap(box.gameObject);
+        }
+        Console.WriteLine("nothing to tap named " + name);
+        return false;
+    }
+
+    public static bool Tap(GameObject target)
+    {
+        var box2D = target.GetComponent<BoxCollider2D>();
+        var box = target.GetComponent<BoxCollider>();
+        Vector3? screen = Through(target, box2D != null ? target.transform.TransformPoint(box2D.offset) : target.transform.TransformPoint(box.center));
+        if (screen == null)
+            return false;
         Input.SetMouse(screen.Value, true);
         Host.Frame();
         Input.SetMouse(screen.Value, false);
         Host.Frame();
         return true;
-    }
-
-    private static Vector3? ScreenPointOf(string name)
-    {
-        foreach (BoxCollider2D box in UnityEngine.Object.FindObjectsOfType<BoxCollider2D>())
-        {
-            if (box.name == name && box.enabled)
-                return Through(box.gameObject, box.transform.TransformPoint(box.offset));
-        }
-        foreach (BoxCollider box in UnityEngine.Object.FindObjectsOfType<BoxCollider>())
-        {
-            if (box.name == name && box.enabled)
-                return Through(box.gameObject, box.transform.TransformPoint(box.center));
-        }
-        return null;
     }
 
     // The point on the screen of the camera that shows the object: the deepest enabled camera that renders its layer.

@@ -40,7 +40,7 @@ public class SaveDataItem : MonoBehaviour
 	
 	private void SaveGameData()
 	{
-		var sceneName = GameController.Instance.CurrentScene.name.Replace("(Clone)", string.Empty);
+		var sceneName = Singleton<Navigation>.Instance.CurrentScene;
 		var now = System.DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
 		Persistence.SaveCurrentDatas(this.SaveKey, sceneName + "," + now);
 	}

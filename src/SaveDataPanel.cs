@@ -39,7 +39,7 @@ public class SaveDataPanel : Panel
 	
 	private void NewGame()
 	{
-		var sceneName = GameController.Instance.CurrentScene.name.Replace("(Clone)", string.Empty);
+		var sceneName = Singleton<Navigation>.Instance.CurrentScene;
 		var now = System.DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
 		Persistence.SaveCurrentDatas(Persistence.GenerateSaveDatakey(), sceneName + "," + now);
 		PlayerPrefs.Save();

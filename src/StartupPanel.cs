@@ -208,9 +208,9 @@ public class StartupPanel : Panel
 			// This entry's own value is a comma-separated list of further keys that are stored
 			// directly in PlayerPrefs, outside the master list.
 			if (save.Flag == "SaveDataPoolKeys") {
-				// Read without a default; a missing or empty list skips the block, so nothing is
-				// pooled.
-				var saveKeys = Persistence.GetValue<string> (Persistence.ConvertKey (save.Flag));
+				// Read without a default, as the raw PlayerPrefs key Persistence keeps it under (it is
+				// no SaveKeys member); a missing or empty list skips the block, so nothing is pooled.
+				var saveKeys = save.Value = PlayerPrefs.GetString (save.Flag);
 				if (!string.IsNullOrEmpty (saveKeys)) {
 					// Split on commas only. For example "slotA,slotB" gives two pooled entries,
 					// and no spaces are trimmed.
@@ -249,6 +249,7 @@ public class StartupPanel : Panel
 			// Pooled keys are restored in the same iteration that rewrites the pool list, so both
 			// are written back together.
 			if (save.Flag == "SaveDataPoolKeys") {
+				PlayerPrefs.SetString (save.Flag, save.Value);
 				for (int j = 0; j < saveDatas.Count; j++) {
 					var s = saveDatas [j];
 					// Written back with PlayerPrefs directly and under the raw key, mirroring how
@@ -472,8 +473,7 @@ public class StartupPanel : Panel
 		// The inventory is a JSON array of item ids held in one string, so the quotes must stay
 		// escaped; an empty current item means nothing is selected.
 		PlayerPrefs.SetString ("ItemControllerItems", "[\"item_cat\",\"item_flashlight2\",\"item_block_1\",\"item_magnet\",\"item_block_3\",\"item_boarderaser\",\"item_stalkerphoto\",\"item_bar\",\"item_block_4\",\"item_driver\",\"item_ingashi\",\"item_block_2\"]");
-		// The scene is stored by enum member name, so renaming an ECScene member breaks saved
-		// scene lookups.
+		// The scene is stored by its name.
 		PlayerPrefs.SetString ("CurrentScene", "floor1");
 		PlayerPrefs.SetString ("CurrentSource", string.Empty);
 		PlayerPrefs.SetInt ("CurrentFloor", 0);

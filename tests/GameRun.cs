@@ -50,6 +50,19 @@ public abstract class GameRun : IDisposable
         Assert.True(Program.Tap(name), "nothing to tap named " + name);
     }
 
+    protected static void Tap(GameObject target)
+    {
+        Assert.True(Program.Tap(target), "no camera shows " + target.name);
+    }
+
+    // Everything posted under a name from now on.
+    protected System.Collections.Generic.List<object> Posts(string name)
+    {
+        var posts = new System.Collections.Generic.List<object>();
+        NotificationCenter.Instance.AddObserver(posts, posts.Add, name);
+        return posts;
+    }
+
     protected static void Wait(float seconds)
     {
         Host.Run(seconds);
