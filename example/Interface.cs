@@ -367,13 +367,6 @@ public static partial class FirstScene
         return panel;
     }
 
-    private static DetailPanel Detail(Transform parent)
-    {
-        var panel = Panel<DetailPanel>("DetailPanel", parent, -200f);
-        Button("Close", panel.Foreground, 300f, 560f, panel.gameObject, "Hide", 100f, 100f);
-        return panel;
-    }
-
     private static OpeningPanel Opening()
     {
         var panel = PrefabPanel<OpeningPanel>("OpeningPanel");

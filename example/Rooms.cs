@@ -16,8 +16,7 @@ public static partial class FirstScene
         flashlight.ItemID = "item_flashlight2";
         Flag("class4f14r_item_flashlight2", 1);
 
-        Room("photoroom", "bgm_class", 1440f, 1280f, out events);
-        Room("class3f22r", "bgm_class", 1440f, 1280f, out events);
+        CloseUps();
     }
 
     // The camera a 2D room makes for itself: one unit a screen pixel, rendering the default layer.
