@@ -17,6 +17,7 @@ public static partial class FirstScene
         Flag("class4f14r_item_flashlight2", 1);
 
         CloseUps();
+        Pickups();
     }
 
     // The camera a 2D room makes for itself: one unit a screen pixel, rendering the default layer.
