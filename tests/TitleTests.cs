@@ -175,6 +175,7 @@ public class TitleTests : GameRun
 
     [Theory]
     [InlineData("Save1", "class4f14r", 1)]
+    [InlineData("Save2", "floor1", 0)]
     [InlineData("Save3", "photoroom", 1)]
     [InlineData("Save4", "class3f22r", 2)]
     [InlineData("Save5", "class4f14r", 3)]
