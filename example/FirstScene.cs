@@ -46,6 +46,7 @@ public static partial class FirstScene
 
         GUI();
         Rooms();
+        Horror();
 
         foreach (GameObject root in roots)
             root.SetActive(true);
@@ -153,7 +154,10 @@ public static partial class FirstScene
         foreach (string name in Enum.GetNames(typeof(Sounds)))
             clips.Add(new AudioClip { name = name });
         foreach (string name in Enum.GetNames(typeof(Musics)))
+        {
             clips.Add(new AudioClip { name = name });
+            Resources.Add("bgm/" + name, clips[clips.Count - 1]);
+        }
         sound.Clips = clips.ToArray();
         return sound;
     }

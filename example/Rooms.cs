@@ -95,6 +95,9 @@ public static partial class FirstScene
         camera.cullingMask = 1;
         prefab.AddComponent<Animation>();
         Add<Light>("Flashlight", prefab.transform);
+        var ray = prefab.AddComponent<HorrorProductionRay>();
+        ray.Distance = 2 * Cell;
+        ray.CastLayer = 1;
         return camera;
     }
 
@@ -179,7 +182,12 @@ public static partial class FirstScene
             "########################################",
             "########################################",
             "########################################"));
-        master.floorTable.Datas.Add(Grid("#####", "#...#", "#####"));
+        master.floorTable.Datas.Add(Grid(
+            "##########",
+            "##########",
+            "........##",
+            "##########",
+            "##########"));
 
         Transform events;
         Corridor("floor4", "4f_map", out events);
@@ -207,6 +215,8 @@ public static partial class FirstScene
         Way("photoroom", "", "floor3", 7, 2, Directions.Back);
 
         Corridor("floor1", "1f_map", out events);
+        RayGhost(events, CellPosition("floor1", 24, 6));
+        Basement();
     }
 
     private static FloorData Grid(params string[] rows)

@@ -27,7 +27,7 @@ public class ECEndingOtoishi2D : ECEvent
 		GameController.Instance.LockUI();
 		LightController lc = GameController.Instance.CurrentScene.SceneCamera.GetComponent<LightController>();
 		lc.MaskObject.GetComponent<BoxCollider2D>().enabled = false;
-		lc.MaskObject.GetComponentInChildren<tk2dBaseSprite>().color = Color.black;
+		lc.MaskObject.GetComponentInChildren<tk2dBaseSprite>(true).color = Color.black;
 		this.SetLightOn(lc, false);
 		yield return new WaitForSeconds(2f);
 		int count = UnityEngine.Random.Range(5, 10);

@@ -141,7 +141,7 @@ public class CorridorTests : GameRun
         Assert.Same(GUIGroup.Instance.HUD.gameObject, move.Receiver);
         Assert.False(Corridor.GetComponentInChildren<ECOpeningEvent>() != null);
 
-        Press("Right");
+        Press("Right", 2f);
         Tap("Block1");
         Assert.True(ItemManager.Instance.ContainsItem("item_block_1"));
     }

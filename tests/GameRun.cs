@@ -30,6 +30,7 @@ public abstract class GameRun : IDisposable
     {
         Host.Reset();
         NotificationCenter.Instance.Observers.Clear();
+        UnityEngine.Random.InitState(1);
         if (buildScene)
         {
             FirstScene.Build();
