@@ -1,17 +1,91 @@
 // The bag and the map panels, the phone call, and the room holding the things to pick up: coins, love marks, scraps.
+using System.Collections.Generic;
 using UnityEngine;
 
 public static partial class FirstScene
 {
     private static void Pickups()
     {
+        // class4f13r: a line on the blackboard, a coin, two love marks (one only shows in the dark), a letter in a
+        // corner too dark to search without the flashlight, and the phone that rings now and then.
+        Transform events;
+        Room("class4f13r", "bgm_class", 1440f, 1280f, out events);
+        Event<ECTextEvent>("Blackboard", events, 0f, 350f, "None", 400f, 120f).TextKey = "LK_CLASS4F13R_BOARD";
+        Event<ECCoinEvent>("Coin02", events, -250f, 150f, "coin_02").Coin = 1;
+        Event<ECMarkEvent>("LoveMark", events, 250f, 150f, "love_mark_16").Type = "mark";
+        Event<ECScrapEvent>("Letter", events, -200f, -250f, "class4f13r_letter").ScrapFlag = "LK_SCRAP_CLASS4F13R_LETTER";
+
+        var lights = Add<LightController>("Lights", events);
+        lights.LightObject = Node("Beam", lights.transform).gameObject;
+        lights.MaskObject = Event<ECLightMaskEvent>("Dark", events, -200f, -250f, "None", 300f, 250f).gameObject;
+        lights.MaskObject.transform.localPosition += Vector3.back * 5f;
+
+        var silverlight = Add<ECSilverlightEvent>("Silverlight", events, 200f, -250f);
+        silverlight.Flag = "None";
+        Node("Glow", silverlight.transform).AddComponent<SpriteRenderer>();
+        var mark = Event<ECMarkEvent>("SilverMark", events, 200f, -250f, "love_mark_17");
+        mark.Type = "mark";
+        mark.Silverlight = silverlight;
+
+        Add<ECPhoneEvent>("Phone", events).Flag = "None";
+
+        Flag("coin_02", 1);
+        Flag("love_mark_16", 1);
+        Flag("love_mark_17", 1);
+        Flag("class4f13r_letter", 1);
+        master.scrapTable.Datas.Add(new ScrapData { ID = "LK_SCRAP_CLASS4F13R_LETTER" });
+        master.scrapTable.Datas.Add(new ScrapData { ID = "LK_SCRAP_AIAIKASA" });
+        master.navigationTable.Datas["class4f13r"] = new List<NavigationData>
+        {
+            new NavigationData { From = "class4f13r", To = "floor4", Source = "", X = 16, Y = 3, Direction = Directions.Right }
+        };
+
+        // The items of the bag: the card and button textures, and the item table's rows.
+        foreach (string item in new[] { "item_flashlight2", "item_cat", "item_calender" })
+        {
+            Resources.Add("items/" + item, new Texture2D(256, 256) { name = item });
+            master.itemTable.Datas[item] = new ItemData { ItemID = item, Smart = item == "item_calender" };
+        }
+
+        // Until the corridors bring the floor grids, the map reads blank ones of the floor4 size.
+        while (master.floorTable.Datas.Count < 5)
+            master.floorTable.Datas.Add(new FloorData { GridX = 40, GridY = 7, Grid = new int[280] });
     }
 
     private static BagPanel Bag(Transform parent)
     {
         var panel = Panel<BagPanel>("BagPanel", parent, -300f);
-        Button("Close", panel.Foreground, 0f, -500f, panel.gameObject, "Hide");
+        GameObject p = panel.gameObject;
+        Transform f = panel.Foreground;
+        panel.ItemParent = Node("Items", f, -210f, 450f).transform;
+        panel.Image = ItemView<ItemImage>("ItemImage", f);
+        panel.SmartItems = new[] { ItemView<ECSmartItem>("item_calender", f) };
+        panel.SmartItems[0].Foreground = Add<ECSmartItemFore>("Fore", panel.SmartItems[0].transform);
+        panel.SmartItems[0].Background = Add<ECSmartItemBack>("Back", panel.SmartItems[0].transform, 0f, 0f, 5f);
+        Button("Close", f, 0f, -500f, p, "Hide");
+
+        GameObject prefab = Host.Prefab("ItemButton");
+        prefab.layer = UILayer;
+        prefab.AddComponent<tk2dSprite>();
+        Box(prefab, 120f, 120f);
+        var button = prefab.AddComponent<ItemButton>();
+        button.Receiver = p;
+        button.Method = "Select";
+        button.Sprite = Add<MeshRenderer>("Sprite", prefab.transform, 0f, 0f, -1f);
+        button.Focus = Node("Focus", prefab.transform).gameObject;
+        panel.ItemButtonPrefab = button;
         return panel;
+    }
+
+    // How the bag shows the item in hand: its picture, name and description.
+    private static T ItemView<T>(string name, Transform parent) where T : ItemImage
+    {
+        var view = Add<T>(name, parent, 0f, -100f);
+        view.gameObject.SetActive(false);
+        view.Image = Add<MeshRenderer>("Image", view.transform, 0f, 50f);
+        view.Text = Label("Name", view.transform, 0f, -150f);
+        view.Desc = Label("Desc", view.transform, 0f, -230f);
+        return view;
     }
 
     private static MapPanel Map(Transform parent)
@@ -27,9 +101,14 @@ public static partial class FirstScene
         for (int i = 0; i < panel.MapObjects.Length; i++)
         {
             panel.MapObjects[i] = Node("Map" + (i + 1), panel.MapObjectsParent.transform).gameObject;
-            panel.MapObjects[i].AddComponent<MapObject>();
+            var map = panel.MapObjects[i].AddComponent<MapObject>();
+            map.PinchMin = 0.5f;
+            map.PinchMax = 2f;
             Add<MeshRenderer>("Plan", panel.MapObjects[i].transform);
         }
+        // The rooms of floor4 by name, each lit while the player is in it.
+        foreach (string room in new[] { "class4f13r", "class4f14r" })
+            Label("Here", Add<MapRoomName>(room, panel.MapObjects[3].transform).transform, 0f, 0f, room).gameObject.SetActive(false);
         for (int i = 0; i < panel.MapButtons.Length; i++)
         {
             panel.MapButtons[i] = Button("Floor" + (i + 1), f, -270f + i * 180f, -500f, p, "Floor" + (i + 1)).GetComponent<tk2dSprite>();
