@@ -41,6 +41,10 @@ public static class Program
                 Input.SetMouse(Input.mousePosition, false);
                 Host.Frame();
                 break;
+            case "scroll":
+                Input.Scroll(float.Parse(words[1], CultureInfo.InvariantCulture));
+                Host.Frame();
+                break;
             case "key":
                 Input.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), words[1], true));
                 Host.Frame();

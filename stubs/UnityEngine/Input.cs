@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: Input, whose mouse and keys the host sets; the Down and Up states last the one frame of the change.
+// Stand-in for the Unity engine: Input, whose mouse, wheel and keys the host sets; the Down and Up states last the one frame of the change.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -12,6 +12,8 @@ namespace UnityEngine
         private static readonly bool[] releasedThisFrame = new bool[3];
         private static readonly HashSet<KeyCode> queuedKeys = new HashSet<KeyCode>();
         private static readonly HashSet<KeyCode> keysThisFrame = new HashSet<KeyCode>();
+        private static float queuedScroll;
+        private static float scrollThisFrame;
 
         public static Vector3 mousePosition
         {
@@ -37,9 +39,10 @@ namespace UnityEngine
         public static bool GetButton(string buttonName) { return false; }
         public static bool GetButtonUp(string buttonName) { return false; }
 
+        // The mouse wheel only; the other axes stay at rest.
         public static float GetAxis(string axisName)
         {
-            return 0f;
+            return axisName == "Mouse ScrollWheel" ? scrollThisFrame : 0f;
         }
 
         // Host side: the mouse in screen pixels and the state of its left button.
@@ -55,8 +58,16 @@ namespace UnityEngine
             queuedKeys.Add(key);
         }
 
+        // Host side: the mouse wheel turned for the next frame.
+        public static void Scroll(float delta)
+        {
+            queuedScroll = delta;
+        }
+
         internal static void NewFrame()
         {
+            scrollThisFrame = queuedScroll;
+            queuedScroll = 0f;
             for (int i = 0; i < held.Length; i++)
             {
                 pressedThisFrame[i] = held[i] && !heldLastFrame[i];
@@ -71,6 +82,7 @@ namespace UnityEngine
         internal static void Reset()
         {
             mouse = Vector3.zero;
+            queuedScroll = scrollThisFrame = 0f;
             for (int i = 0; i < held.Length; i++)
                 held[i] = heldLastFrame[i] = pressedThisFrame[i] = releasedThisFrame[i] = false;
             queuedKeys.Clear();
