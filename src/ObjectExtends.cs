@@ -59,9 +59,10 @@ public static class ObjectExtends
         }
     }
 
+    // Between two corners in any order: the callers pass a top-left and a bottom-right.
     public static Vector2 Clamp(this Vector2 value, Vector2 min, Vector2 max)
     {
-        return new Vector2(Mathf.Clamp(value.x, min.x, max.x), Mathf.Clamp(value.y, min.y, max.y));
+        return new Vector2(Mathf.Clamp(value.x, Mathf.Min(min.x, max.x), Mathf.Max(min.x, max.x)), Mathf.Clamp(value.y, Mathf.Min(min.y, max.y), Mathf.Max(min.y, max.y)));
     }
 
     public static void ColorTo(this SpriteRenderer renderer, Color color, float time)
