@@ -1,5 +1,4 @@
 // The bag and the map panels, the phone call, and the room holding the things to pick up: coins, love marks, scraps.
-using System.Collections.Generic;
 using UnityEngine;
 
 public static partial class FirstScene
@@ -35,10 +34,7 @@ public static partial class FirstScene
         Flag("class4f13r_letter", 1);
         master.scrapTable.Datas.Add(new ScrapData { ID = "LK_SCRAP_CLASS4F13R_LETTER" });
         master.scrapTable.Datas.Add(new ScrapData { ID = "LK_SCRAP_AIAIKASA" });
-        master.navigationTable.Datas["class4f13r"] = new List<NavigationData>
-        {
-            new NavigationData { From = "class4f13r", To = "floor4", Source = "", X = 16, Y = 3, Direction = Directions.Right }
-        };
+        Way("class4f13r", "", "floor4", 14, 3, Directions.Right);
 
         // The items of the bag: the card and button textures, and the item table's rows.
         foreach (string item in new[] { "item_flashlight2", "item_cat", "item_calender" })
@@ -46,10 +42,6 @@ public static partial class FirstScene
             Resources.Add("items/" + item, new Texture2D(256, 256) { name = item });
             master.itemTable.Datas[item] = new ItemData { ItemID = item, Smart = item == "item_calender" };
         }
-
-        // Until the corridors bring the floor grids, the map reads blank ones of the floor4 size.
-        while (master.floorTable.Datas.Count < 5)
-            master.floorTable.Datas.Add(new FloorData { GridX = 40, GridY = 7, Grid = new int[280] });
     }
 
     private static BagPanel Bag(Transform parent)
