@@ -15,6 +15,7 @@ public class DeliveryService
 {
 	public string MailSubject = "MailSubject";
 	public string MailBody = "MailBody";
+	public string URL = "http://services.example";
 
 	public string CreateMailBody(string uid)
 	{
@@ -42,7 +43,7 @@ public class DeliveryService
 		WWWForm form = new WWWForm();
 		DeliveryPostData data = new DeliveryPostData();
 		form.AddField("data", ObjectExtends.Encrypt(JsonMapper.ToJson(data)));
-		WWW request = new WWW("http://services.example", form);
+		WWW request = new WWW(this.URL, form);
 		yield return request;
 		// A null callback skips all reply handling, including the mail fallback.
 		if (request.isDone && callback != null)

@@ -1,6 +1,7 @@
 // Stand-in for the Unity engine: Component, Behaviour and MonoBehaviour (coroutines, Invoke, the lifecycle flags the frame loop keeps).
 using System;
 using System.Collections;
+using System.Reflection;
 
 namespace UnityEngine
 {
@@ -106,6 +107,14 @@ namespace UnityEngine
             Host.coroutines.Add(coroutine);
             coroutine.Step();
             return coroutine;
+        }
+
+        // Starts the coroutine method of that name, public or private, passing the value if it takes one.
+        public Coroutine StartCoroutine(string methodName, object value = null)
+        {
+            MethodInfo method = Reflect.FindMessage(GetType(), methodName, value);
+            object[] args = method.GetParameters().Length == 1 ? new[] { Reflect.Argument(method, value) } : null;
+            return StartCoroutine((IEnumerator)method.Invoke(this, args));
         }
 
         public void StopCoroutine(Coroutine coroutine)

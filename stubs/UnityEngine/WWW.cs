@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: WWW and WWWForm, fetching over real HTTP; response header names are upper-cased as Unity gives them.
+// Stand-in for the Unity engine: WWW and WWWForm, fetching over real HTTP (file:// from disk); response header names are upper-cased as Unity gives them.
 using System;
 using System.Collections.Generic;
 using System.Net.Http;
@@ -40,6 +40,11 @@ namespace UnityEngine
         {
             try
             {
+                if (address.StartsWith("file://"))
+                {
+                    body = System.IO.File.ReadAllBytes(new Uri(address).LocalPath);
+                    return;
+                }
                 using (HttpResponseMessage response = form == null
                     ? await client.GetAsync(address).ConfigureAwait(false)
                     : await client.PostAsync(address, new FormUrlEncodedContent(form.fields)).ConfigureAwait(false))
