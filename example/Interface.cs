@@ -44,6 +44,7 @@ public static partial class FirstScene
         Resources.Add("MessageDialog", Dialog<MessageDialog>("MessageDialog").gameObject);
         Resources.Add("MessageGiftDialog", Dialog<MessageGiftDialog>("MessageGiftDialog").gameObject);
         Resources.Add("share_image", new Texture2D(640, 640) { name = "share_image" });
+        FirstRoom();
     }
 
     // A panel built as a prefab: outside the scene until the game instantiates it.
@@ -92,7 +93,7 @@ public static partial class FirstScene
         Transform topLeft = Node("TopLeft", f, -300f, 580f).transform;
         Transform topRight = Node("TopRight", f, 300f, 580f).transform;
         hud.CoinIcon = Node("CoinIcon", topLeft).transform;
-        hud.CoinValue = Label("CoinValue", topLeft, 60f, 0f);
+        hud.CoinValue = CoinLabel(topLeft, 60f, 0f);
         hud.BagButton = Button("Bag", topRight, 0f, 0f, h, "Bag", 100f, 100f).GetComponent<tk2dSprite>();
         hud.MapButton = Button("Map", topRight, -110f, 0f, h, "Map", 100f, 100f).gameObject;
         hud.MapArrow = MapArrow();

@@ -48,6 +48,9 @@ public static class Program
             case "wait":
                 Host.Run(float.Parse(words[1], CultureInfo.InvariantCulture));
                 break;
+            case "pause":
+                Host.Pause();
+                break;
             case "look":
                 Look();
                 break;

@@ -15,6 +15,7 @@ public static partial class FirstScene
         datas.scrapTable = ScriptableObject.CreateInstance<ScrapTable>();
         datas.saveTable = ScriptableObject.CreateInstance<SaveTable>();
 
+        Hints(datas);
         for (int i = 1; i <= 20; i++)
             datas.markTable.Datas.Add(new MarkData { ID = "love_mark_" + i.ToString("D2"), Type = "mark" });
 

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: the frame loop the host drives (Start, Update, coroutines, Invoke, LateUpdate, end of frame, deferred Destroy).
+// Stand-in for the Unity engine: the frame loop the host drives (Start, Update, coroutines, Invoke, LateUpdate, end of frame, deferred Destroy) and the application's pause.
 using System;
 using System.Collections.Generic;
 using System.Reflection;
@@ -71,6 +71,20 @@ namespace UnityEngine
                 Frame();
             }
             while (Time.time < end && !QuitRequested);
+        }
+
+        // The application sent to the background and brought back: OnApplicationPause(true), then (false), to every active behaviour.
+        public static void Pause()
+        {
+            foreach (bool paused in new[] { true, false })
+            {
+                foreach (MonoBehaviour mb in behaviours.ToArray())
+                {
+                    MethodInfo method = Reflect.FindMessage(mb.GetType(), "OnApplicationPause", paused);
+                    if (method != null && method.GetParameters().Length == 1 && mb.awoken && !mb.destroyed && mb.isActiveAndEnabled)
+                        Call(mb, method, new object[] { paused });
+                }
+            }
         }
 
         // Forgets every object, timer and setting held in memory, as a fresh start of the program would.
