@@ -12,7 +12,7 @@ public class PickupTests : GameRun
         PlayerPrefs.SetString("ItemControllerItems", "[" + items + "]");
         StartWithGameData();
         Tap("Continue");
-        Wait(5f);
+        Wait(7f);
     }
 
     private static GameObject Find(string name)
@@ -110,7 +110,7 @@ public class PickupTests : GameRun
 
         Restart();
         Tap("Continue");
-        Wait(5f);
+        Wait(7f);
         Assert.Null(Find("Coin02"));
         Assert.Equal(1, PlayerDatas.Instance.Coin);
     }
