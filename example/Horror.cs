@@ -98,7 +98,9 @@ public static partial class FirstScene
         box.size = new Vector3(200f, 300f, 200f);
     }
 
-    // The basement: a corridor where the girl waits, and the room where she is found; both cameras carry a light controller.
+    // The basement: a corridor where the girl waits and the way to the well opens, the room where she is found (both
+    // cameras carry a light controller), and the wells, where Saeko's close-up leads to the good or, once the secret
+    // photo is found, the secret ending.
     private static void Basement()
     {
         Transform events;
@@ -107,6 +109,16 @@ public static partial class FirstScene
         Event3D<ECEndingOtoishi>("Otoishi", events, "floorb1", 0, 2, Directions.Right, "b1_start").GetComponent<BoxCollider>().enabled = false;
         Flag("b1_start", 1);
         Event3D<ECItemEvent>("Block5", events, "floorb1", 0, 2, Directions.Right, "b1_item_block_5").ItemID = "item_block_5";
+
+        var well = Event3D<ECGotoWellEvent>("WellPath", events, "floorb1", 1, 2, Directions.Forward, "b1_goto_well");
+        well.SourceObject = well.gameObject;
+
+        foreach (string name in new[] { "well", "well2" })
+        {
+            Room(name, "bgm_well", 1440f, 1280f, out events).IsShowExit = false;
+            Opens("Saeko", events, 0f, 0f, "None", Well());
+            Add<ECWellSaekoEnding>("WellEnding", events.parent).Ending = name == "well" ? 3 : 4;
+        }
 
         var room = Room("floorb12", "bgm_basement", 1440f, 1280f, out events);
         room.IsShowExit = false;

@@ -165,7 +165,7 @@ public class CoinTests : GameRun
         Assert.Matches(@"^LK_HINT_FREE_COIN_TIME \d\d:\d\d$", GUIGroup.Instance.Hint.MovieLabel.text);
         Assert.False(GUIGroup.Instance.Hint.MovieButton.boxCollider2D.enabled);
         GUIGroup.Instance.Hint.ShowMovie();
-        Assert.Single(Output.Split('\n').Where(l => l.StartsWith("[Ads] Show")));
+        Assert.Single(Output.Split('\n'), l => l.StartsWith("[Ads] Show"));
 
         Host.Pause();
         Assert.Equal(DateTime.Now.Hour < 21, Output.Contains("[Native] RegistNotification in "));

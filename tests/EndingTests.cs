@@ -105,4 +105,31 @@ public class EndingTests : GameRun
         Assert.Equal(4, FlagManager.Instance.GetFlagStatus("b1_start"));
         Assert.False(GameController.Instance.IsLockEvent);
     }
+
+    [Theory]
+    [InlineData(0, "well(Clone)", "clear_good_end")]
+    [InlineData(1, "well2(Clone)", "clear_secret_end")]
+    public void TheWayToTheWellLeadsToSaekosEnding(int secretPhoto, string well, string clear)
+    {
+        PlayerPrefs.SetString("CurrentScene", "floorb1");
+        PlayerPrefs.SetInt("CurrentX", 1);
+        PlayerPrefs.SetInt("CurrentY", 2);
+        PlayerPrefs.SetString("CurrentDirection", "Forward");
+        PlayerPrefs.SetString("ItemControllerItems", "[\"item_flashlight2\"]");
+        PlayerPrefs.SetInt("IsFlashLightOn", 1);
+        PlayerPrefs.SetInt("b1_start", 4);
+        PlayerPrefs.SetInt("b1_goto_well", 1);
+        PlayerPrefs.SetInt("LK_SCRAP_ONOPHOTO", secretPhoto);
+        StartWithGameData();
+        Tap("Continue");
+        Wait(4f);
+        Tap("WellPath");
+        Wait(8f);
+        Assert.Equal(well, GameController.Instance.CurrentScene.name);
+        Assert.Equal("WellPath", Navigation.Instance.CurrentSource);
+        Tap("Saeko");
+        Wait(20f);
+        Assert.NotNull(Shown<EndingPanel>());
+        Assert.Equal(2, FlagManager.Instance.GetFlagStatus(clear));
+    }
 }
