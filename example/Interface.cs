@@ -17,6 +17,7 @@ public static partial class FirstScene
         gui.Advertisment = Add<tk2dSprite>("Advertisment", t, 0f, -610f, -50f).gameObject;
 
         gui.Startup = Startup(t);
+        TitleBackground(gui.Startup);
         gui.HUD = HUD(t);
         gui.Text = Text(t);
         gui.Title = Panel<TitlePanel>("TitlePanel", t, -450f, false);

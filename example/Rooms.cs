@@ -74,6 +74,7 @@ public static partial class FirstScene
 
         CloseUps();
         Pickups();
+        Atmosphere();
     }
 
     // The camera a 2D room makes for itself: one unit a screen pixel, rendering the default layer.
