@@ -286,6 +286,7 @@ public static partial class FirstScene
         background.SceneCamera.depth = -1f;
         var map = Add<ECBackgroundLayer>("ECBackgroundLayer", go.transform);
         map.Size = new Vector2(1440f, 1280f);
+        // A serialized protected field: set as the scene's loader would, since nothing calls ECScene.Initialize here.
         typeof(ECScene).GetField("BackgroundLayer", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(background, map);
 
         var logo = Add<LogoFace>("LogoFace", title.Foreground, 0f, 400f, -1f);
