@@ -13,7 +13,6 @@ public static partial class FirstScene
         Resources.Add("horror/EC3DSceneCameraRotating", Hair().gameObject);
         Resources.Add("horror/ECCorridorGhostCome", GhostCome().gameObject);
         Resources.Add("horror/ECMouseEmitter", Mice().gameObject);
-        Resources.Add("horror/ECCorridorLightEffect", LightEffect().gameObject);
         generator.Productions = new[]
         {
             Production(HorrorProductionTypes.Ghost2DSceneSlide, "horror/HorrorFade", 30, "class4f14r"),
@@ -75,17 +74,6 @@ public static partial class FirstScene
         emitter.MousePrefab.Lift = 2f;
         emitter.MousePrefab.anim = mouse.AddComponent<Animation>();
         return emitter;
-    }
-
-    // A corridor light that flickers, sometimes with a ghost under it.
-    private static ECCorridorLightEffect LightEffect()
-    {
-        GameObject prefab = Host.Prefab("ECCorridorLightEffect");
-        var effect = prefab.AddComponent<ECCorridorLightEffect>();
-        effect.LightObject = Add<Light>("Light", prefab.transform).gameObject;
-        effect.GhostObject = Add<SpriteRenderer>("Ghost", prefab.transform).gameObject;
-        effect.GhostObject.SetActive(false);
-        return effect;
     }
 
     // A ghost in a corridor, rushing at the camera once the camera's ray finds it.

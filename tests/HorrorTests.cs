@@ -65,6 +65,7 @@ public class HorrorTests : GameRun
         Assert.Equal(new[] { "HorrorFade(Clone)" }, Produced());
 
         FlagManager.Instance.SetFlagStatus("LK_SCRAP_ONOPHOTO", 1);
+        HorrorGenerator.Instance.ProductionDictionary[HorrorProductionTypes.Ghost3DCameraRotating].RemoveAll(d => d.Prefab != "horror/ECMouseEmitter");
         GameController.Instance.LoadScene("floor4", "");
         Wait(2f);
         Tap("Left");
