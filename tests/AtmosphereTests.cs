@@ -10,12 +10,7 @@ public class AtmosphereTests : GameRun
     // A game under way, continued in a scene (at a corridor cell), once its title has come and gone.
     private void Enter(string scene, int x = 0, int y = 0, Directions facing = Directions.Forward)
     {
-        PlayerPrefs.SetString("CurrentScene", scene);
-        PlayerPrefs.SetInt("CurrentX", x);
-        PlayerPrefs.SetInt("CurrentY", y);
-        PlayerPrefs.SetString("CurrentDirection", facing.ToString());
-        PlayerPrefs.SetString("ItemControllerItems", "[\"item_flashlight2\"]");
-        PlayerPrefs.SetInt("IsFlashLightOn", 1);
+        SaveAt(scene, x, y, facing);
         StartWithGameData();
         texts = Posts("MSG_TEXT_EVENT");
         Tap("Continue");

@@ -7,18 +7,10 @@ public class CorridorTests : GameRun
     // A game under way with the flashlight in hand, continued in a scene at a corridor cell.
     private void Continue(string scene, string source, int x, int y, Directions facing, bool openingDone = true)
     {
-        PlayerPrefs.SetString("CurrentScene", scene);
-        PlayerPrefs.SetString("CurrentSource", source);
-        PlayerPrefs.SetInt("CurrentX", x);
-        PlayerPrefs.SetInt("CurrentY", y);
-        PlayerPrefs.SetString("CurrentDirection", facing.ToString());
-        PlayerPrefs.SetString("ItemControllerItems", "[\"item_flashlight2\"]");
-        PlayerPrefs.SetInt("IsFlashLightOn", 1);
+        SaveAt(scene, x, y, facing, source);
         if (openingDone)
             PlayerPrefs.SetInt("floor4_opening", 4);
-        StartWithGameData();
-        Tap("Continue");
-        Wait(8f);
+        ContinueGame(8f);
     }
 
     private static ECCorridorScene Corridor

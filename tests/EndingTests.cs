@@ -61,15 +61,8 @@ public class EndingTests : GameRun
     [Fact]
     public void TheBasementSequenceFindsTheGirlAndComesBack()
     {
-        PlayerPrefs.SetString("CurrentScene", "floorb1");
-        PlayerPrefs.SetInt("CurrentX", 0);
-        PlayerPrefs.SetInt("CurrentY", 2);
-        PlayerPrefs.SetString("CurrentDirection", "Right");
-        PlayerPrefs.SetString("ItemControllerItems", "[\"item_flashlight2\"]");
-        PlayerPrefs.SetInt("IsFlashLightOn", 1);
-        StartWithGameData();
-        Tap("Continue");
-        Wait(8f);
+        SaveAt("floorb1", 0, 2, Directions.Right);
+        ContinueGame(8f);
         Assert.True(GameController.Instance.IsLockEvent);
         Wait(15f);
         Assert.Equal("floorb12(Clone)", GameController.Instance.CurrentScene.name);
@@ -96,11 +89,9 @@ public class EndingTests : GameRun
     [Fact]
     public void WithTheLastBlockTheBasementOnlyFlickers()
     {
-        PlayerPrefs.SetString("CurrentScene", "floorb1");
+        SaveAt("floorb1");
         PlayerPrefs.SetString("ItemControllerItems", "[\"item_block_5\"]");
-        StartWithGameData();
-        Tap("Continue");
-        Wait(30f);
+        ContinueGame(30f);
         Assert.Equal("floorb1(Clone)", GameController.Instance.CurrentScene.name);
         Assert.Equal(4, FlagManager.Instance.GetFlagStatus("b1_start"));
         Assert.False(GameController.Instance.IsLockEvent);
@@ -111,18 +102,11 @@ public class EndingTests : GameRun
     [InlineData(1, "well2(Clone)", "clear_secret_end")]
     public void TheWayToTheWellLeadsToSaekosEnding(int secretPhoto, string well, string clear)
     {
-        PlayerPrefs.SetString("CurrentScene", "floorb1");
-        PlayerPrefs.SetInt("CurrentX", 1);
-        PlayerPrefs.SetInt("CurrentY", 2);
-        PlayerPrefs.SetString("CurrentDirection", "Forward");
-        PlayerPrefs.SetString("ItemControllerItems", "[\"item_flashlight2\"]");
-        PlayerPrefs.SetInt("IsFlashLightOn", 1);
+        SaveAt("floorb1", 1, 2);
         PlayerPrefs.SetInt("b1_start", 4);
         PlayerPrefs.SetInt("b1_goto_well", 1);
         PlayerPrefs.SetInt("LK_SCRAP_ONOPHOTO", secretPhoto);
-        StartWithGameData();
-        Tap("Continue");
-        Wait(4f);
+        ContinueGame(4f);
         Tap("WellPath");
         Wait(8f);
         Assert.Equal(well, GameController.Instance.CurrentScene.name);

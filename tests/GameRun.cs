@@ -46,6 +46,26 @@ public abstract class GameRun : IDisposable
         Restart();
     }
 
+    // A game saved in a scene, at a corridor cell, the flashlight in hand and on.
+    protected static void SaveAt(string scene, int x = 0, int y = 0, Directions facing = Directions.Forward, string source = "")
+    {
+        PlayerPrefs.SetString("CurrentScene", scene);
+        PlayerPrefs.SetString("CurrentSource", source);
+        PlayerPrefs.SetInt("CurrentX", x);
+        PlayerPrefs.SetInt("CurrentY", y);
+        PlayerPrefs.SetString("CurrentDirection", facing.ToString());
+        PlayerPrefs.SetString("ItemControllerItems", "[\"item_flashlight2\"]");
+        PlayerPrefs.SetInt("IsFlashLightOn", 1);
+    }
+
+    // The saved game continued from the title, waited on for a while.
+    protected void ContinueGame(float wait)
+    {
+        StartWithGameData();
+        Tap("Continue");
+        Wait(wait);
+    }
+
     protected static void Tap(string name)
     {
         Assert.True(Program.Tap(name), "nothing to tap named " + name);

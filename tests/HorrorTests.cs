@@ -5,14 +5,9 @@ using Xunit;
 public class HorrorTests : GameRun
 {
     // A game under way in a scene, every production sure to be picked.
-    private void Continue(string scene, int x = 0, int y = 0, string facing = "Right")
+    private void Continue(string scene, int x = 0, int y = 0, Directions facing = Directions.Right)
     {
-        PlayerPrefs.SetString("CurrentScene", scene);
-        PlayerPrefs.SetInt("CurrentX", x);
-        PlayerPrefs.SetInt("CurrentY", y);
-        PlayerPrefs.SetString("CurrentDirection", facing);
-        PlayerPrefs.SetString("ItemControllerItems", "[\"item_flashlight2\"]");
-        PlayerPrefs.SetInt("IsFlashLightOn", 1);
+        SaveAt(scene, x, y, facing);
         PlayerPrefs.SetInt("floor4_opening", 4);
         StartWithGameData();
         foreach (HorrorProductionData data in HorrorGenerator.Instance.Productions)
@@ -92,7 +87,7 @@ public class HorrorTests : GameRun
     [Fact]
     public void TheCamerasRayPlaysAGhostItMeets()
     {
-        Continue("floor1", 24, 4, "Back");
+        Continue("floor1", 24, 4, Directions.Back);
         Wait(0.5f);
         Assert.Equal("se_shock", GameManager.Sound.SEPlayer.clip.name);
         BoxCollider trigger = GameController.Instance.CurrentScene.transform.Find("ECEventLayer/RayGhost").GetComponent<BoxCollider>();

@@ -10,9 +10,7 @@ public class PickupTests : GameRun
     {
         PlayerPrefs.SetString("CurrentScene", "class4f13r");
         PlayerPrefs.SetString("ItemControllerItems", "[" + items + "]");
-        StartWithGameData();
-        Tap("Continue");
-        Wait(7f);
+        ContinueGame(7f);
     }
 
     private static GameObject Find(string name)

@@ -10,9 +10,7 @@ public class RoomTests : GameRun
     {
         PlayerPrefs.SetString("CurrentScene", scene);
         PlayerPrefs.SetString("CurrentSource", source);
-        StartWithGameData();
-        Tap("Continue");
-        Wait(7f);
+        ContinueGame(7f);
     }
 
     private static GameObject Find(string name)
