@@ -36,8 +36,14 @@ public static partial class FirstScene
         master.scrapTable.Datas.Add(new ScrapData { ID = "LK_SCRAP_AIAIKASA" });
         Way("class4f13r", "", "floor4", 14, 3, Directions.Right);
 
-        // The items of the bag: the card and button textures, and the item table's rows.
-        foreach (string item in new[] { "item_flashlight2", "item_cat", "item_calender" })
+        // The items the scripts name: the card and button textures (blank), and the item table's rows.
+        string[] items =
+        {
+            "item_bar", "item_block_1", "item_block_2", "item_block_3", "item_block_4", "item_block_5", "item_boarderaser",
+            "item_calender", "item_cat", "item_driver", "item_envelope", "item_flashlight2", "item_ingashi", "item_ingashi2",
+            "item_key_desk", "item_key_photoroom", "item_key_switchboard", "item_magnet", "item_speed", "item_speed2", "item_stalkerphoto"
+        };
+        foreach (string item in items)
         {
             Resources.Add("items/" + item, new Texture2D(256, 256) { name = item });
             master.itemTable.Datas[item] = new ItemData { ItemID = item, Smart = item == "item_calender" };
