@@ -7,10 +7,8 @@ namespace UnityEngine
         public float orthographicSize = 5f;
         public float fieldOfView = 60f;
         public float nearClipPlane = 0.3f;
-        public float farClipPlane = 1000f;
         public int cullingMask = -1;
         public float depth;
-        public Color backgroundColor = Color.black;
 
         public float aspect
         {

@@ -31,11 +31,6 @@ namespace UnityEngine
             set { owner.tag = value; }
         }
 
-        public bool CompareTag(string other)
-        {
-            return owner.tag == other;
-        }
-
         public Component GetComponent(Type type) { return owner.GetComponent(type); }
         public T GetComponent<T>() { return owner.GetComponent<T>(); }
         public T[] GetComponents<T>() { return owner.GetComponents<T>(); }
@@ -43,7 +38,6 @@ namespace UnityEngine
         public T GetComponentInChildren<T>(bool includeInactive) { return owner.GetComponentInChildren<T>(includeInactive); }
         public T[] GetComponentsInChildren<T>() { return owner.GetComponentsInChildren<T>(); }
         public T[] GetComponentsInChildren<T>(bool includeInactive) { return owner.GetComponentsInChildren<T>(includeInactive); }
-        public T GetComponentInParent<T>() { return owner.GetComponentInParent<T>(); }
         public void SendMessage(string methodName) { owner.SendMessage(methodName); }
         public void SendMessage(string methodName, object value) { owner.SendMessage(methodName, value); }
 
@@ -135,11 +129,6 @@ namespace UnityEngine
         public void Invoke(string methodName, float time)
         {
             Host.invokes.Add(new Host.Invocation { target = this, method = methodName, at = Time.time + time });
-        }
-
-        public void CancelInvoke()
-        {
-            Host.invokes.RemoveAll(i => i.target == this);
         }
 
         public static void print(object message)

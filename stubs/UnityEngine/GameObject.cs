@@ -59,11 +59,6 @@ namespace UnityEngine
             }
         }
 
-        public bool CompareTag(string other)
-        {
-            return tag == other;
-        }
-
         public void SetActive(bool value)
         {
             if (active == value)
@@ -161,17 +156,6 @@ namespace UnityEngine
             list.AddRange(go.GetComponents<T>());
             foreach (Transform child in go.transform.children.ToArray())
                 Collect(child.gameObject, includeInactive, list);
-        }
-
-        public T GetComponentInParent<T>()
-        {
-            for (Transform t = transform; t != null; t = t.parent)
-            {
-                T found = t.gameObject.GetComponent<T>();
-                if (found != null)
-                    return found;
-            }
-            return default(T);
         }
 
         public static GameObject FindGameObjectWithTag(string tag)

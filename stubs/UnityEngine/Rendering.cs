@@ -7,7 +7,6 @@ namespace UnityEngine
     public class Renderer : Component
     {
         public bool enabled = true;
-        public int sortingOrder;
         public Material sharedMaterial;
         [NonSerialized] private Material instance;
 
@@ -93,10 +92,6 @@ namespace UnityEngine
 
     public sealed class Shader : Object
     {
-        public static Shader Find(string name)
-        {
-            return new Shader { name = name };
-        }
     }
 
     public class Texture : Object
@@ -107,9 +102,7 @@ namespace UnityEngine
 
     public enum TextureFormat
     {
-        Alpha8 = 1,
-        RGB24 = 3,
-        RGBA32 = 4
+        RGB24 = 3
     }
 
     // Pixels are not kept: a blank texture of a size, encoded as a blank image and sized from the images it loads.
@@ -234,8 +227,6 @@ namespace UnityEngine
 
     public sealed class Light : Behaviour
     {
-        public Color color = Color.white;
-        public float intensity = 1f;
     }
 
     public sealed class TextMesh : Component
@@ -262,11 +253,8 @@ namespace UnityEngine
 
     public enum WrapMode
     {
-        Default = 0,
         Once = 1,
-        Loop = 2,
-        PingPong = 4,
-        ClampForever = 8
+        Loop = 2
     }
 
     public sealed class AnimationState
@@ -285,7 +273,7 @@ namespace UnityEngine
 
         internal bool IsPlaying
         {
-            get { return playing && (wrapMode == WrapMode.Loop || wrapMode == WrapMode.PingPong || time < length); }
+            get { return playing && (wrapMode == WrapMode.Loop || time < length); }
         }
     }
 

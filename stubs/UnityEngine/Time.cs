@@ -14,11 +14,6 @@ namespace UnityEngine
             get { return FixedDeltaTime * timeScale; }
         }
 
-        public static float unscaledDeltaTime
-        {
-            get { return FixedDeltaTime; }
-        }
-
         // Game time: the loop runs faster than the clock, and what waits on time waits on it.
         public static float realtimeSinceStartup
         {

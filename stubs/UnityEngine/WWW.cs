@@ -30,11 +30,8 @@ namespace UnityEngine
 
         public WWW(string url, WWWForm form)
         {
-            this.url = url;
             task = Fetch(url, form);
         }
-
-        public string url { get; }
 
         private async Task Fetch(string address, WWWForm form)
         {
