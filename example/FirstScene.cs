@@ -124,12 +124,30 @@ public static partial class FirstScene
     {
         GameObject go = Node(name, parent, 0f, 0f, z);
         go.SetActive(false);
+        return Panel<T>(go, blocking);
+    }
+
+    private static T Panel<T>(GameObject go, bool blocking) where T : Panel
+    {
         var panel = go.AddComponent<T>();
         panel.Background = Node("Background", go.transform, 0f, 0f, 10f).transform;
         if (blocking)
             Box(panel.Background.gameObject, 720f, 1280f);
         panel.Foreground = Node("Foreground", go.transform).transform;
         return panel;
+    }
+
+    // A button built as a prefab, which the game instantiates into a list.
+    public static T PrefabButton<T>(string name, float width, float height, GameObject receiver, string method) where T : Button
+    {
+        GameObject prefab = Host.Prefab(name);
+        prefab.layer = UILayer;
+        prefab.AddComponent<tk2dSprite>();
+        Box(prefab, width, height);
+        var button = prefab.AddComponent<T>();
+        button.Receiver = receiver ?? prefab;
+        button.Method = method;
+        return button;
     }
 
     private static Camera UICamera(Transform parent)

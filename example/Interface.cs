@@ -66,12 +66,7 @@ public static partial class FirstScene
     {
         GameObject prefab = Host.Prefab(name);
         prefab.layer = UILayer;
-        var panel = prefab.AddComponent<T>();
-        panel.Background = Node("Background", prefab.transform, 0f, 0f, 10f).transform;
-        if (blocking)
-            Box(panel.Background.gameObject, 720f, 1280f);
-        panel.Foreground = Node("Foreground", prefab.transform).transform;
-        return panel;
+        return Panel<T>(prefab, blocking);
     }
 
     private static StartupPanel Startup(Transform parent)
@@ -238,13 +233,8 @@ public static partial class FirstScene
         panel.Detail.Content = Label("Content", panel.Detail.Foreground);
         Button("Close", panel.Detail.Foreground, 0f, -400f, panel.Detail.gameObject, "Hide");
 
-        GameObject prefab = Host.Prefab("HintItem");
-        prefab.layer = UILayer;
-        prefab.AddComponent<tk2dSprite>();
-        Box(prefab, 600f, 90f);
-        var item = prefab.AddComponent<HintItem>();
-        item.Receiver = prefab;
-        item.Method = "ShowHint";
+        var item = PrefabButton<HintItem>("HintItem", 600f, 90f, null, "ShowHint");
+        GameObject prefab = item.gameObject;
         item.Title = Label("Title", prefab.transform, -200f, 0f);
         item.Price = Label("Price", prefab.transform, 200f, 0f);
         item.Lock = Node("Lock", prefab.transform, 250f, 0f).gameObject;
@@ -263,14 +253,8 @@ public static partial class FirstScene
         panel.LoveMark = new Sprite { name = "lovemark" };
         Button("Close", f, 0f, -500f, panel.gameObject, "Hide");
 
-        GameObject prefab = Host.Prefab("ScrapItem");
-        prefab.layer = UILayer;
-        prefab.AddComponent<tk2dSprite>();
-        Box(prefab, 600f, 90f);
-        var item = prefab.AddComponent<ScrapItem>();
-        item.Receiver = panel.gameObject;
-        item.Method = "ShowNote";
-        item.Title = Label("Title", prefab.transform);
+        var item = PrefabButton<ScrapItem>("ScrapItem", 600f, 90f, panel.gameObject, "ShowNote");
+        item.Title = Label("Title", item.transform);
         panel.ScrapItemPrefab = item;
         return panel;
     }

@@ -62,13 +62,8 @@ public static partial class FirstScene
         panel.SmartItems[0].Background = Add<ECSmartItemBack>("Back", panel.SmartItems[0].transform, 0f, 0f, 5f);
         Button("Close", f, 0f, -500f, p, "Hide");
 
-        GameObject prefab = Host.Prefab("ItemButton");
-        prefab.layer = UILayer;
-        prefab.AddComponent<tk2dSprite>();
-        Box(prefab, 120f, 120f);
-        var button = prefab.AddComponent<ItemButton>();
-        button.Receiver = p;
-        button.Method = "Select";
+        var button = PrefabButton<ItemButton>("ItemButton", 120f, 120f, p, "Select");
+        GameObject prefab = button.gameObject;
         button.Sprite = Add<MeshRenderer>("Sprite", prefab.transform, 0f, 0f, -1f);
         button.Focus = Node("Focus", prefab.transform).gameObject;
         panel.ItemButtonPrefab = button;
