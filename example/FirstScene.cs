@@ -36,7 +36,7 @@ public static partial class FirstScene
         effects.layer = UILayer;
         effects.transform.position = new Vector3(0f, 0f, -800f);
         var effect = effects.AddComponent<EffectController>();
-        effect.TouchEffectPrefab = TouchEffect();
+        effect.TouchEffectPrefab = SpritePrefab("TouchEffect");
         effect.CoinEffectPrefab = CoinEffect();
 
         GameObject controller = Root("GameController");
@@ -180,9 +180,10 @@ public static partial class FirstScene
         return sound;
     }
 
-    private static GameObject TouchEffect()
+    // A blank sprite of the interface, built as a prefab.
+    private static GameObject SpritePrefab(string name)
     {
-        GameObject prefab = Host.Prefab("TouchEffect");
+        GameObject prefab = Host.Prefab(name);
         prefab.layer = UILayer;
         prefab.AddComponent<tk2dSprite>();
         return prefab;

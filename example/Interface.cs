@@ -105,7 +105,7 @@ public static partial class FirstScene
         hud.CoinValue = CoinLabel(topLeft, 60f, 0f);
         hud.BagButton = Button("Bag", topRight, 0f, 0f, h, "Bag", 100f, 100f).GetComponent<tk2dSprite>();
         hud.MapButton = Button("Map", topRight, -110f, 0f, h, "Map", 100f, 100f).gameObject;
-        hud.MapArrow = MapArrow();
+        hud.MapArrow = SpritePrefab("MapArrow");
         Button("Hint", topRight, -220f, 0f, h, "Hint", 100f, 100f);
         Button("Scrap", topRight, -330f, 0f, h, "Scrap", 100f, 100f);
         Button("Setting", topLeft, 0f, -110f, h, "Setting", 100f, 100f);
@@ -122,14 +122,6 @@ public static partial class FirstScene
         Button("Move", hud.ControllerButton.transform, 0f, 0f, h, "Move", 100f, 100f);
         Button("Right", hud.ControllerButton.transform, 120f, 0f, h, "Right", 100f, 100f);
         return hud;
-    }
-
-    private static GameObject MapArrow()
-    {
-        GameObject prefab = Host.Prefab("MapArrow");
-        prefab.layer = UILayer;
-        prefab.AddComponent<tk2dSprite>();
-        return prefab;
     }
 
     private static TextPanel Text(Transform parent)
