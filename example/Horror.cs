@@ -15,7 +15,7 @@ public static partial class FirstScene
         Resources.Add("horror/ECMouseEmitter", Mice().gameObject);
         generator.Productions = new[]
         {
-            Production(HorrorProductionTypes.Ghost2DSceneSlide, "horror/HorrorFade", 30, "class4f14r"),
+            Production(HorrorProductionTypes.Ghost2DSceneSlide, "horror/HorrorFade", 30, "class4f14r(Clone)"),
             Production(HorrorProductionTypes.GhostScreenTap, "horror/HorrorFade", 60),
             Production(HorrorProductionTypes.GhostShakeBag, "horror/ECGhostShakeBag", 50),
             Production(HorrorProductionTypes.Ghost2DLayerClose, "horror/HorrorFade", 40),

@@ -26,8 +26,6 @@ public static partial class FirstScene
         mark.Type = "mark";
         mark.Silverlight = silverlight;
 
-        Add<ECPhoneEvent>("Phone", events).Flag = "None";
-
         Flag("coin_02", 1);
         Flag("love_mark_16", 1);
         Flag("love_mark_17", 1);

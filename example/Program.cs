@@ -16,6 +16,7 @@ public static class Program
             if (!Command(line.Trim()))
                 break;
         }
+        Host.Quit();
     }
 
     // Carries out one command; false for quit.

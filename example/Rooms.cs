@@ -102,9 +102,12 @@ public static partial class FirstScene
         return camera;
     }
 
+    // A 2D room, with the phone that rings in it now and then.
     public static ECScene Room(string name, string music, float width, float height, out Transform events)
     {
-        return Scene<ECScene>(name, music, sceneCamera, width, height, out events);
+        ECScene room = Scene<ECScene>(name, music, sceneCamera, width, height, out events);
+        Add<ECPhoneEvent>("Phone", events).Flag = "None";
+        return room;
     }
 
     private static T Scene<T>(string name, string music, Camera camera, float width, float height, out Transform events) where T : ECScene

@@ -1,6 +1,7 @@
 /*
  * A button of the user interface: pressed and released over its collider, as the UI camera sees
  * it, it sends Method to Receiver with itself as the argument. Tag is what the button stands for.
+ * While the game locks its interface (GameController.IsLock or IsLockUI) a button answers no tap.
  */
 using UnityEngine;
 
@@ -14,7 +15,11 @@ public class Button : MonoBehaviour
 
     void Update()
     {
-        if (Input.GetMouseButtonDown(0))
+        if (GameController.Instance.IsLock || GameController.Instance.IsLockUI)
+        {
+            pressed = false;
+        }
+        else if (Input.GetMouseButtonDown(0))
         {
             pressed = IsUnderMouse();
         }

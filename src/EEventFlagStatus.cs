@@ -4,6 +4,6 @@
 public enum EEventFlagStatus
 {
     N = EventFlagStatus.First,
-    Done = EventFlagStatus.Normal,
+    Done = EventFlagStatus.Hidden,
     End = EventFlagStatus.Hidden
 }

@@ -203,7 +203,7 @@ public class HorrorGenerator : Singleton<HorrorGenerator>
 		
 		for (int i = 0; i < temp.Count; i++)
 		{
-			if (temp[i].IgnoreScenes.Contains(sceneName.Replace("(Clone)", string.Empty)))
+			if (temp[i].IgnoreScenes.Contains(sceneName))
 			{
 				temp.RemoveAt(i--);
 			}

@@ -2,8 +2,8 @@
  * A panel of the user interface. Show activates it and fades its Foreground in (OnPanelShowing
  * before, OnPanelShowed after); Hide fades it out, deactivates it and calls OnPanelHided. The fade
  * tints the tk2d sprites and text meshes under Foreground, and each step reaches the
- * On...ForeColorUpdate methods. A shown panel hears the Escape key through OnEscape, which hides
- * it unless overridden.
+ * On...ForeColorUpdate methods. The panel shown last among those still active hears the Escape
+ * key through OnEscape, which hides it unless overridden.
  */
 using System.Collections;
 using UnityEngine;
@@ -15,6 +15,8 @@ public class Panel : PanelBase
     public float FadeTime = 0.3f;
 
     private Coroutine fading;
+    private static int showCount;
+    private int showOrder;
 
     protected virtual void Start()
     {
@@ -22,15 +24,28 @@ public class Panel : PanelBase
 
     protected virtual void Update()
     {
-        if (Status == PanelStatus.Showed && Input.GetKeyDown(KeyCode.Escape))
+        if (Status == PanelStatus.Showed && Input.GetKeyDown(KeyCode.Escape) && IsFront())
         {
             OnEscape();
         }
     }
 
+    private bool IsFront()
+    {
+        foreach (Panel panel in FindObjectsOfType<Panel>())
+        {
+            if (panel.showOrder > showOrder)
+            {
+                return false;
+            }
+        }
+        return true;
+    }
+
     public virtual void Show()
     {
         gameObject.SetActive(true);
+        showOrder = ++showCount;
         Status = PanelStatus.Showing;
         OnPanelShowing();
         Fade(true);

@@ -160,6 +160,7 @@ public class CloseUpTests : GameRun
     public void TornPhotoPiecesSnapAreSavedAndTheWholePhotoGivesTheStalkerPhoto()
     {
         Enter("Save3");
+        FlagManager.Instance.SetFlagStatus("entrance_photo", 1, true, true);
         List<object> got = Posts("MSG_GET_ITEM");
         var mix = Open<MixDetailEventData>("TornPhoto");
         Transform first = mix.PuzzleParent.transform.Find("mix_item_1");
@@ -186,6 +187,7 @@ public class CloseUpTests : GameRun
     public void TurningTheWheelsToTheWordOpensTheInfirmaryLockOntoTheCabinet()
     {
         Enter("Save4");
+        FlagManager.Instance.SetFlagStatus("infirmary_lock_close", 1, true, true);
         var lockView = Open<InfirmaryPasswordDetailEventData>("Lock");
         int[] turns = { 2, 10, 1, 3 };
         for (int i = 0; i < turns.Length; i++)

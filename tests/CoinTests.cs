@@ -197,7 +197,7 @@ public class CoinTests : GameRun
         Wait(1f);
 
         GameController.Instance.ShowEnding(1);
-        Wait(1f);
+        Wait(15f);
         Tap("Share");
         Assert.Contains("[Share] LK_SHARE_MESSAGE_CLEAR " + GameController.Instance.GetCompleteRate() + " (image, ", Output);
     }

@@ -116,7 +116,9 @@ public class CorridorTests : GameRun
         Assert.True(GameController.Instance.IsLock);
         Button move = GUIGroup.Instance.HUD.ControllerButton.transform.Find("Move").GetComponent<Button>();
         Assert.Equal("Opening", move.Receiver.name);
-        Wait(8f);
+        Press("Move");
+        Assert.Equal(10, Navigation.Instance.CurrentX);
+        Wait(7f);
         Assert.False(GameController.Instance.IsLock);
 
         Press("Left");

@@ -236,9 +236,9 @@ public class PickupTests : GameRun
     [Fact]
     public void ThePhoneRingsEveryTenMinutesAndIsAnsweredOrDeclined()
     {
-        PlayerPrefs.SetInt("entrance_ohno", 4);
-        Enter();
-        Wait(600f);
+        StartWithGameData();
+        Tap("Save1");
+        Wait(603f);
         PhonePanel phone = Shown<PhonePanel>();
         Assert.Equal(0f, GameManager.Sound.BGMPlayer.volume);
         Assert.Equal("se_telephone", GameManager.Sound.SEPlayer.clip.name);

@@ -86,7 +86,7 @@ public class TitleTests : GameRun
         Tap(rows[1].transform.Find("Save").gameObject);
         PlayerDatas.Instance.AddCoin(50);
         Tap(rows[1].transform.Find("Load").gameObject);
-        Wait(3f);
+        Wait(7f);
         Assert.Equal(15, PlayerDatas.Instance.Coin);
         Assert.Equal(pool[0], PlayerPrefs.GetString("CurrentSaveDataKey"));
         Assert.Equal("class4f14r(Clone)", GameController.Instance.CurrentScene.name);
@@ -163,10 +163,18 @@ public class TitleTests : GameRun
         StartWithGameData();
         Tap("DebugToggle");
         Tap("Initialize");
-        Assert.False(PlayerPrefs.HasKey("IsHasGameData"));
         Assert.True(Host.QuitRequested);
+        Restart();
+        Assert.NotNull(Shown<AttentionPanel>());
 
         StartWithGameData();
+        Tap("Setting");
+        Wait(1f);
+        Input.PressKey(KeyCode.Escape);
+        Wait(1f);
+        Assert.Null(Shown<SettingPanel>());
+        Assert.Equal(PanelBase.PanelStatus.Showed, Shown<StartupPanel>().Status);
+        Assert.False(Host.QuitRequested);
         Input.PressKey(KeyCode.Escape);
         Wait(0.1f);
         Assert.Contains("[Native] ApplicationQuit", Output);
@@ -188,6 +196,25 @@ public class TitleTests : GameRun
         Assert.Equal(floor, Navigation.Instance.CurrentFloor);
         Assert.True(PlayerPrefs.HasKey("coin_01_get"));
         Assert.NotEqual("b", PlayerPrefs.GetString("CoinCount"));
-        Assert.Equal(2, FlagManager.Instance.GetFlagStatus("love_mark_01"));
+        Assert.Equal(4, FlagManager.Instance.GetFlagStatus("love_mark_01"));
+    }
+
+    [Fact]
+    public void WhatAPresetWritesAsDoneStaysDone()
+    {
+        StartWithGameData();
+        Tap("Save5");
+        Wait(7f);
+        Assert.False(Program.Tap("Flashlight"));
+
+        StartWithGameData();
+        Tap("Save1");
+        Wait(7f);
+        ItemManager.Instance.OnGetItem("item_flashlight2");
+        Tap("Exit");
+        Wait(10f);
+        Assert.Equal("floor4(Clone)", GameController.Instance.CurrentScene.name);
+        Assert.Equal(4, FlagManager.Instance.GetFlagStatus("floor4_news"));
+        Assert.False(GameController.Instance.IsLock);
     }
 }

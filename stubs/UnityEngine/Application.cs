@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: Application (the data folder, a setting; opening a link prints it; Quit ends the host's loop) and Screen.
+// Stand-in for the Unity engine: Application (the data folder, a setting; opening a link prints it; Quit writes PlayerPrefs and ends the host's loop) and Screen.
 using System;
 using System.IO;
 
@@ -27,7 +27,7 @@ namespace UnityEngine
         public static void Quit()
         {
             Console.WriteLine("[Application] Quit");
-            Host.QuitRequested = true;
+            Host.Quit();
         }
     }
 

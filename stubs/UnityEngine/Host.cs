@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: the frame loop the host drives (Start, Update, coroutines, Invoke, LateUpdate, end of frame, deferred Destroy) and the application's pause.
+// Stand-in for the Unity engine: the frame loop the host drives (Start, Update, coroutines, Invoke, LateUpdate, end of frame, deferred Destroy), the application's pause and its quitting.
 using System;
 using System.Collections.Generic;
 using System.Reflection;
@@ -23,7 +23,14 @@ namespace UnityEngine
         // Exceptions thrown by game code the loop called; Unity logs them and goes on, and so does this loop.
         public static readonly List<Exception> Exceptions = new List<Exception>();
 
-        public static bool QuitRequested { get; internal set; }
+        public static bool QuitRequested { get; private set; }
+
+        // The application quits: PlayerPrefs are written, as Unity writes them on quitting, and the loop ends.
+        public static void Quit()
+        {
+            PlayerPrefs.Save();
+            QuitRequested = true;
+        }
 
         // A new object standing for a prefab asset: outside the scene (never awoken, updated, hit or
         // found), and cloned by Instantiate as active as it is set.
