@@ -54,8 +54,8 @@ public static partial class FirstScene
         return shader;
     }
 
-    // The second-floor classroom: the ghost seen when looking back, the flower Misa stands by, the face after it; and
-    // the layers, music, styles and nodes its prefab holds.
+    // The second-floor classroom: the ghost seen when looking back, the flower Misa stands by, the face after it, a
+    // calendar to take; and the layers, music, styles and nodes its prefab holds.
     private static void ClassRoom2F33()
     {
         Transform events;
@@ -66,6 +66,9 @@ public static partial class FirstScene
         horror.CameraBackX = 0f;
         horror.CameraPosition = new Vector3(-200f, 0f, 0f);
         Flag("class2f33r_horror", 1);
+        Event<ECItemEvent>("Calender", events, -250f, 200f, "class2f33r_item_calender").ItemID = "item_calender";
+        Flag("class2f33r_item_calender", 1);
+        Trigger("class2f33r_item_calender", 4, "clear_class2f33r_item_calender", 2);
         var flower = Event<ECClass33FlowerEvent>("Flower", events, 300f, -200f, "class2f33r_flower");
         flower.NeedFlags = new List<string> { "class2f33r_horror" };
         flower.Misa = Ghost("Misa", flower.transform);
@@ -190,13 +193,12 @@ public static partial class FirstScene
         check.Blood2 = Ghost("Blood2", check.transform);
         check.Eye1 = Ghost("Eye1", check.transform);
         check.Eye2 = Ghost("Eye2", check.transform);
-        Flag("check_photo", 1);
         var girl = Event<ECPhotoRoomEvent>("Girl", events, 0f, 0f, "toilet_horror_naomi", 1f, 1f);
         girl.Sprite = Ghost("Face", girl.transform);
         Way("photoroom2", "", "floor3", 7, 2, Directions.Back);
     }
 
-    // The second floor's short corridor: the toilet door the crying comes from, a radio, and a rat.
+    // The second floor's short corridor: the toilet door the crying comes from, a radio, a rat, and the stairs at both ends.
     private static void Floor2()
     {
         Transform events;
@@ -204,6 +206,8 @@ public static partial class FirstScene
         Door("Class2f33rDoor", events, "floor2", 1, 1, Directions.Forward, "class2f33r");
         Door("ArtroomDoor", events, "floor2", 2, 1, Directions.Forward, "artroom");
         Door("ToiletDoor", events, "floor2", 3, 1, Directions.Forward, "toilet2fwl").gameObject.AddComponent<ECToiletBabyDoor>();
+        Way("floor2", "119", "floor1", 28, 1, Directions.Left);
+        Way("floor2", "318", "floor3", 8, 2, Directions.Left);
 
         var radio = Add<ECMusicEffect>("Radio", events);
         radio.transform.localPosition = CellPosition("floor2", 1, 1) + Vector3.back * 150f + Vector3.forward * 10f;

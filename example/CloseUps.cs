@@ -10,9 +10,15 @@ public static partial class FirstScene
         Transform events;
         Room("photoroom", "bgm_class", 1440f, 1280f, out events);
         Opens("Switchboard", events, -240f, 300f, "None", Switchboard());
-        Opens("Blocks", events, 0f, 300f, "None", Blocks());
         Opens("TornPhoto", events, 240f, 300f, "entrance_photo", TornPhoto());
         Opens("Photo", events, -240f, 0f, "None", Photo());
+        // The way on into the room's dark corner, once the developed photo is taken (check_photo); a count never
+        // reached leaves that flag as the check in photoroom2 reads it.
+        var darkroom = Event<ECGotoEvent>("Darkroom", events, 500f, -300f, "check_photo", 200f, 300f);
+        darkroom.Name = "photoroom2";
+        darkroom.Count = int.MaxValue;
+        master.scrapTable.Datas.Add(new ScrapData { ID = "LK_SCRAP_PHOTOROOM_KILLPHOTO" });
+        master.scrapTable.Datas.Add(new ScrapData { ID = "LK_SCRAP_ONOPHOTO" });
         Opens("MinePath", events, 0f, 0f, "None", MinePath());
 
         Room("class3f22r", "bgm_class", 1440f, 1280f, out events);
@@ -90,7 +96,7 @@ public static partial class FirstScene
         return pipe;
     }
 
-    // The B1 door: a 6 by 6 grid of 50-unit cells, cell (column x, row y) centred at (50 x - 125, 125 - 50 y). Each block is laid
+    // The basement's blocks: a 6 by 6 grid of 50-unit cells, cell (column x, row y) centred at (50 x - 125, 125 - 50 y). Each block is laid
     // as it lies in the answer (its cells, about the point it sits at when solved), and each quarter turn is one more matrix.
     private static TetrisDetailEventData Blocks()
     {
@@ -168,7 +174,8 @@ public static partial class FirstScene
         return mix;
     }
 
-    // The photo in the developing tray: the PhotoLeft button develops it with item_ingashi in hand.
+    // The photo in the developing tray: the PhotoLeft button develops it with item_ingashi in hand; the tray itself
+    // develops it with item_ingashi (or, after item_speed's water, the other photo), and the developed photo is taken.
     private static ECPhotoDetailEventData Photo()
     {
         var photo = CloseUp<ECPhotoDetailEventData>("PhotoView");
@@ -179,6 +186,11 @@ public static partial class FirstScene
         photo.Sprite2.gameObject.SetActive(false);
         photo.KillPhoto.SetActive(false);
         Button("PhotoLeft", photo.transform, -250f, 0f, photo.gameObject, "Left", 100f, 100f);
+        var tray = Event<ECPhotoShowEvent>("Tray", photo.transform, 100f, 0f, "None", 300f, 300f);
+        tray.Sprite1 = Part("TraySprite1", tray.transform, 0f, 0f, -1f).GetComponent<SpriteRenderer>();
+        tray.Sprite2 = Part("TraySprite2", tray.transform, 0f, 0f, -2f).GetComponent<SpriteRenderer>();
+        tray.Sprite3 = Part("TraySprite3", tray.transform, 0f, 0f, -3f).GetComponent<SpriteRenderer>();
+        tray.Water = Part("Water", tray.transform, 0f, 0f, -4f).GetComponent<SpriteRenderer>();
         return photo;
     }
 

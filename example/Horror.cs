@@ -86,18 +86,32 @@ public static partial class FirstScene
         box.size = new Vector3(200f, 300f, 200f);
     }
 
-    // The basement: a corridor where the girl waits and the way to the well opens, the room where she is found (both
-    // cameras carry a light controller), and the wells, where Saeko's close-up leads to the good or, once the secret
-    // photo is found, the secret ending.
+    // The basement: the door down from the first floor's stairs ("b1door2" once Ohno's photo is found with the four
+    // blocks held), whose way down opens once the photo room's picture has been looked at; a corridor where the girl
+    // waits and the blocks open the way to the well, the room where she is found (both cameras carry a light
+    // controller), and the wells, where Saeko's close-up leads to the good or, once the secret photo is found, the
+    // secret ending.
     private static void Basement()
     {
         Transform events;
+        foreach (string name in new[] { "b1door", "b1door2" })
+        {
+            Room(name, "bgm_basement", 1440f, 1280f, out events);
+            var down = Event<ECNavigationGotoEvent>("Down", events, 0f, 0f, "b1_door_goto_floorb1", 300f, 500f);
+            down.Source = "floorb1";
+            down.NeedFlags = new List<string> { "b1_door_not_looked_photo" };
+            Way(name, "", "floor1", 28, 4, Directions.Left);
+            Way(name, "floorb1", "floorb1", 0, 2, Directions.Right);
+        }
+
         var b1 = Corridor("floorb1", "b1_map", out events);
         b1.SceneCameraPrefab = LightCamera("B1Camera", corridorCamera.gameObject);
         Event3D<ECEndingOtoishi>("Otoishi", events, "floorb1", 0, 2, Directions.Right, "b1_start").GetComponent<BoxCollider>().enabled = false;
         Flag("b1_start", 1);
         Event3D<ECItemEvent>("Block5", events, "floorb1", 0, 2, Directions.Right, "b1_item_block_5").ItemID = "item_block_5";
 
+        Event3D<ECDetailEvent>("Blocks", events, "floorb1", 2, 2, Directions.Forward, "b1_tetris").ECDetailEventDataPrefabs = new ECDetailEventData[] { Blocks() };
+        Flag("b1_tetris", 1);
         var well = Event3D<ECGotoWellEvent>("WellPath", events, "floorb1", 1, 2, Directions.Forward, "b1_goto_well");
         well.SourceObject = well.gameObject;
 

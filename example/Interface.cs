@@ -339,6 +339,7 @@ public static partial class FirstScene
         panel.JusouDialog = Node("JusouDialog", f, 0f, 0f, -10f).gameObject;
         Button("Jusou1", panel.JusouDialog.transform, -150f, 0f, p, "GoJusou1");
         Button("Jusou2", panel.JusouDialog.transform, 150f, 0f, p, "GoJusou2");
+        Button("GoTitle", panel.JusouDialog.transform, 0f, -150f, p, "GoTitle");
         Button("Share", f, 200f, -560f, p, "Share");
         return panel;
     }

@@ -58,6 +58,11 @@ public static partial class FirstScene
         panel.SmartItems = new[] { ItemView<ECSmartItem>("item_calender", f) };
         panel.SmartItems[0].Foreground = Add<ECSmartItemFore>("Fore", panel.SmartItems[0].transform);
         panel.SmartItems[0].Background = Add<ECSmartItemBack>("Back", panel.SmartItems[0].transform, 0f, 0f, 5f);
+        // Its back, a touch event in the scene itself: the strings and lists Unity would deserialize empty are set here.
+        var back = Event<ECTouchEvent>("CalenderBack", panel.SmartItems[0].Background.transform, 0f, 0f, "item_calender_b", 200f, 200f);
+        back.NeedItem = "";
+        back.NeedFlags = new System.Collections.Generic.List<string>();
+        back.CompleteHidden = true;
         Button("Close", f, 0f, -500f, p, "Hide");
 
         var button = PrefabButton<ItemButton>("ItemButton", 120f, 120f, p, "Select");

@@ -166,16 +166,16 @@ public static partial class FirstScene
     {
         master.floorTable.Datas.Add(Grid(
             "##############################",
-            "#............................#",
+            "#............................U",
             "#.###########################",
             "#.###########################",
-            "#............................#",
+            "#............................D",
             "##############################"));
-        master.floorTable.Datas.Add(Grid("#####", "#...#", "#####"));
+        master.floorTable.Datas.Add(Grid("#####", "D...U", "#####"));
         master.floorTable.Datas.Add(Grid(
             "##########",
             "##########",
-            "U........#",
+            "U........D",
             "##########",
             "##########"));
         master.floorTable.Datas.Add(Grid(
@@ -206,6 +206,10 @@ public static partial class FirstScene
         Door("Class4f13rDoor", events, "floor4", 14, 3, Directions.Forward, "class4f13r");
         var block = Event3D<ECItemEvent>("Block1", events, "floor4", 37, 3, Directions.Back, "floor4_item_block1");
         block.ItemID = "item_block_1";
+        var news = Event3D<ECFloor4ScrapEvent>("News", events, "floor4", 37, 3, Directions.Forward, "floor4_news");
+        news.ScrapFlag = "LK_SCRAP_FLOOR4_NEWS";
+        Node("Paper", news.transform);
+        master.scrapTable.Datas.Add(new ScrapData { ID = "LK_SCRAP_FLOOR4_NEWS" });
         Way("floor4", "139", "floor3", 1, 2, Directions.Right);
 
         Corridor("floor3", "3f_map", out events);
@@ -215,10 +219,18 @@ public static partial class FirstScene
         photoDoor.OverItem = true;
         Flag("photoroom_close", 1);
         Door("PhotoroomEntrance", events, "floor3", 7, 2, Directions.Forward, "photoroom").Flag = "photoroom_open";
+        Door("Class3f22rDoor", events, "floor3", 2, 2, Directions.Forward, "class3f22r");
         Way("floor3", "128", "floor4", 1, 3, Directions.Right);
+        Way("floor3", "829", "floor2", 3, 1, Directions.Left);
         Way("photoroom", "", "floor3", 7, 2, Directions.Back);
+        Way("class3f22r", "", "floor3", 2, 2, Directions.Back);
+        Way("class3f22r", "door2", "floor3", 2, 2, Directions.Back);
 
         Corridor("floor1", "1f_map", out events);
+        Door("EntranceDoor", events, "floor1", 2, 4, Directions.Forward, "entrance");
+        Door("InfirmaryDoor", events, "floor1", 3, 4, Directions.Forward, "infirmary");
+        Way("floor1", "2818", "floor2", 1, 1, Directions.Right);
+        Way("floor1", "2849", "b1door", 28, 4, Directions.Left);
         RayGhost(events, CellPosition("floor1", 24, 6));
         Basement();
     }

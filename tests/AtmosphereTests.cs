@@ -191,6 +191,7 @@ public class AtmosphereTests : GameRun
     public void ThePhotoCheckTellsOfOhnoOrOtoishiOrEndsTheGame()
     {
         PlayerPrefs.SetInt("LK_SCRAP_ONOPHOTO", 1);
+        PlayerPrefs.SetInt("check_photo", 1);
         PlayerPrefs.SetInt("toilet_horror_naomi", 1);
         Enter("photoroom2");
         Wait(3f);

@@ -127,7 +127,10 @@ public class CloseUpTests : GameRun
     [Fact]
     public void OnlyHeldBlocksArePlacedAndFillingTheGridOpensTheWayToTheWell()
     {
-        Enter("Save3");
+        SaveAt("floorb1", 2, 2);
+        PlayerPrefs.SetInt("b1_start", 4);
+        PlayerPrefs.SetString("ItemControllerItems", "[\"item_flashlight2\",\"item_block_1\",\"item_block_2\",\"item_block_3\",\"item_block_4\"]");
+        ContinueGame(4f);
         Assert.Equal(4, Open<TetrisDetailEventData>("Blocks").TetrisItems.Count);
         Close();
 
@@ -282,6 +285,28 @@ public class CloseUpTests : GameRun
         Open<ECGame>("Calender");
         Tap("CalenderBack");
         Assert.Equal(4, FlagManager.Instance.GetFlagStatus("item_calender_b"));
+    }
+
+    [Fact]
+    public void TheTrayDevelopsThePhotoWhoseScrapOpensTheWayToTheSecondLook()
+    {
+        Enter("Save3");
+        Singleton<ItemManager>.Instance.CurrentItem = "item_ingashi";
+        var tray = Open<ECPhotoDetailEventData>("Photo").GetComponentInChildren<ECPhotoShowEvent>();
+        Assert.False(Program.Tap("Darkroom"));
+        Tap("Tray");
+        Wait(5.5f);
+        Assert.True(tray.Sprite2.gameObject.activeSelf);
+        Assert.False(ItemManager.Instance.ContainsItem("item_ingashi"));
+        Tap("Tray");
+        Wait(1f);
+        Assert.Equal("LK_SCRAP_PHOTOROOM_KILLPHOTO_TITLE", GUIGroup.Instance.ScrapDetail.Title.text);
+        Assert.Equal(PanelBase.PanelStatus.Hided, Detail.Status);
+        Close();
+        Tap("Darkroom");
+        Wait(3f);
+        Assert.Equal("photoroom2(Clone)", GameController.Instance.CurrentScene.name);
+        Assert.Equal(1, FlagManager.Instance.GetFlagStatus("check_photo"));
     }
 
     [Fact]

@@ -141,6 +141,37 @@ public class CorridorTests : GameRun
     }
 
     [Fact]
+    public void TheStairsJoinTheFloorsAndARoomLeadsBackToItsDoor()
+    {
+        StartWithGameData();
+        Tap("Save4");
+        Wait(7f);
+        Press("Exit", 4f);
+        Assert.Equal("floor3(Clone)", Corridor.name);
+        Assert.Equal(2, Navigation.Instance.CurrentX);
+        Press("Left");
+        for (int i = 0; i < 7; i++)
+            Press("Move");
+        Wait(7f);
+        Assert.Equal("floor2(Clone)", Corridor.name);
+        Assert.Equal(3, Navigation.Instance.CurrentX);
+
+        Press("Right");
+        Tap("ToiletDoor");
+        Wait(7f);
+        Assert.Equal("toilet2fwl(Clone)", GameController.Instance.CurrentScene.name);
+        Press("Exit", 4f);
+        Assert.Equal(Directions.Back, Navigation.Instance.CurrentDirection);
+        Press("Right");
+        for (int i = 0; i < 3; i++)
+            Press("Move");
+        Wait(7f);
+        Assert.Equal("floor1(Clone)", Corridor.name);
+        Assert.Equal(28, Navigation.Instance.CurrentX);
+        Assert.Equal(1, Navigation.Instance.CurrentY);
+    }
+
+    [Fact]
     public void TheLockedPhotoRoomDoorOpensWithItsKey()
     {
         Continue("floor3", "", 7, 2, Directions.Forward);

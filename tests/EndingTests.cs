@@ -56,6 +56,12 @@ public class EndingTests : GameRun
         Tap("Jusou1");
         Tap("Jusou2");
         Assert.Contains("OpenURL https://play.google.com/store/apps/details?id=com.example.horror2", Output);
+        Tap("GoTitle");
+        Wait(3f);
+        Assert.Equal(PanelBase.PanelStatus.Showed, Shown<StartupPanel>().Status);
+        Restart();
+        Assert.Equal(1, PlayerDatas.Instance.GameClearedCount);
+        Assert.Equal(2, FlagManager.Instance.GetFlagStatus("clear_good_end"));
     }
 
     [Fact]
@@ -84,6 +90,30 @@ public class EndingTests : GameRun
         Assert.True(GUIGroup.Instance.HUD.gameObject.activeSelf);
         Tap("Block5");
         Assert.True(ItemManager.Instance.ContainsItem("item_block_5"));
+    }
+
+    [Fact]
+    public void ThePresetHoldingTheBlocksGoesDownTheFirstFloorStairsToTheBasement()
+    {
+        StartWithGameData();
+        Tap("Save2");
+        Wait(9f);
+        Tap("Left");
+        Wait(1.5f);
+        for (int i = 0; i < 5; i++)
+        {
+            Tap("Move");
+            Wait(1.2f);
+        }
+        Wait(7f);
+        Assert.Equal("b1door(Clone)", GameController.Instance.CurrentScene.name);
+        Tap("Down");
+        Wait(3f);
+        Assert.Equal("floorb1(Clone)", GameController.Instance.CurrentScene.name);
+        Assert.Equal(0, Navigation.Instance.CurrentX);
+        Assert.Equal(2, Navigation.Instance.CurrentY);
+        Wait(15f);
+        Assert.Equal("floorb12(Clone)", GameController.Instance.CurrentScene.name);
     }
 
     [Fact]

@@ -163,15 +163,10 @@ public class PickupTests : GameRun
     [Fact]
     public void TheFloor4NewsReadsThenHoldsTheGameForItsLinesAndOpensTheMap()
     {
-        PlayerPrefs.SetString("CurrentScene", "newsroom");
+        SaveAt("floor4", 37, 3);
+        PlayerPrefs.SetInt("floor4_opening", 4);
         PlayerPrefs.SetInt("floor4_news", 1);
-        StartWithGameData();
-        Transform events;
-        FirstScene.Room("newsroom", null, 0f, 0f, out events);
-        FirstScene.Event<ECFloor4ScrapEvent>("News", events, 0f, 0f, "floor4_news").ScrapFlag = "LK_SCRAP_FLOOR4_NEWS";
-        MasterDatas.Scraps.Add(new ScrapData { ID = "LK_SCRAP_FLOOR4_NEWS" });
-        Tap("Continue");
-        Wait(3f);
+        ContinueGame(8f);
         Assert.False(GUIGroup.Instance.HUD.MapButton.activeSelf);
 
         Tap("News");
@@ -195,6 +190,24 @@ public class PickupTests : GameRun
         Assert.Equal(PanelBase.PanelStatus.Showed, GUIGroup.Instance.Map.Status);
         Restart();
         Assert.True(Persistence.GetValue<bool>(SaveKeys.IsShowMap));
+    }
+
+    [Fact]
+    public void TheCalendarTakenInTheClassroomTurnsOverInTheBag()
+    {
+        PlayerPrefs.SetString("CurrentScene", "class2f33r");
+        ContinueGame(7f);
+        Tap("Calender");
+        Wait(1f);
+        Assert.True(ItemManager.Instance.ContainsItem("item_calender"));
+        Tap("Background");
+        Wait(1f);
+        Tap("Bag");
+        Wait(1f);
+        Tap(GUIGroup.Instance.Bag.ItemParent.GetComponentsInChildren<ItemButton>().Single(b => b.Name == "item_calender").gameObject);
+        Tap("CalenderBack");
+        Assert.Equal(4, FlagManager.Instance.GetFlagStatus("item_calender_b"));
+        Assert.Equal(2, FlagManager.Instance.GetFlagStatus("clear_class2f33r_item_calender"));
     }
 
     [Fact]
