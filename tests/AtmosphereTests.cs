@@ -240,20 +240,13 @@ public class AtmosphereTests : GameRun
             Assert.All(ghosts, other => Assert.True(other == ghost || Vector3.Distance(other.transform.localPosition, p) >= 600f));
         }
 
-        var effects = new List<ECCorridorLightEffect>();
-        foreach (Transform light in GameController.Instance.CurrentScene.transform.Find("ECBackgroundLayer/4f_map/lights"))
-        {
-            ECCorridorLightEffect effect = GameManager.Load<ECCorridorLightEffect>("horror/ECCorridorLightEffect");
-            effect.transform.SetParent(light);
-            effect.transform.localPosition = Vector3.zero;
-            effects.Add(effect);
-        }
-        var lit = new bool[effects.Count];
-        var haunted = new bool[effects.Count];
+        ECCorridorLightEffect[] effects = GameController.Instance.CurrentScene.transform.Find("ECBackgroundLayer/4f_map/lights").GetComponentsInChildren<ECCorridorLightEffect>(true);
+        var lit = new bool[effects.Length];
+        var haunted = new bool[effects.Length];
         for (int frame = 0; frame < 61 * 30; frame++)
         {
             Host.Frame();
-            for (int i = 0; i < effects.Count; i++)
+            for (int i = 0; i < effects.Length; i++)
             {
                 lit[i] |= effects[i].LightObject.activeSelf;
                 haunted[i] |= effects[i].GhostObject.activeSelf;

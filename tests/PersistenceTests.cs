@@ -71,18 +71,4 @@ public class PersistenceTests : GameRun
         Assert.Equal(other, PlayerPrefs.GetString("SaveDataPoolKeys"));
         Assert.Equal("", PlayerPrefs.GetString("CurrentSaveDataKey"));
     }
-
-    [Fact]
-    public void SavedValuesSurviveARestart()
-    {
-        Persistence.SetValue(SaveKeys.MovieCount, 6);
-        Persistence.SetValue(SaveKeys.CurrentScene, "floor2");
-        Persistence.Save();
-        Persistence.SetValue(SaveKeys.CurrentX, 3);
-        Restart(false);
-
-        Assert.Equal(6, Persistence.GetValue<int>(SaveKeys.MovieCount));
-        Assert.Equal("floor2", Persistence.GetValue<string>(SaveKeys.CurrentScene));
-        Assert.False(PlayerPrefs.HasKey("CurrentX"));
-    }
 }

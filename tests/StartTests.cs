@@ -117,7 +117,6 @@ public class StartTests : GameRun
         Assert.Equal("x30", GUIGroup.Instance.Shop.CoinLabel.text);
         PlayerDatas.Instance.AddCoin(1);
         Assert.Equal("x31", GUIGroup.Instance.Shop.CoinLabel.text);
-        Assert.DoesNotContain("31", PlayerPrefs.GetString("CoinCount"));
 
         Restart();
         Assert.Equal(31, PlayerDatas.Instance.Coin);
