@@ -35,7 +35,6 @@ namespace UnityEngine
         public static bool GetMouseButtonDown(int button) { return pressedThisFrame[button]; }
         public static bool GetMouseButtonUp(int button) { return releasedThisFrame[button]; }
         public static bool GetKeyDown(KeyCode key) { return keysThisFrame.Contains(key); }
-        public static bool GetKey(KeyCode key) { return keysThisFrame.Contains(key); }
         public static bool GetButton(string buttonName) { return false; }
         public static bool GetButtonUp(string buttonName) { return false; }
 

@@ -28,11 +28,6 @@ namespace UnityEngine
         public float yMax { get { return m_Height + m_YMin; } }
         public Vector2 center { get { return new Vector2(m_XMin + m_Width / 2f, m_YMin + m_Height / 2f); } }
 
-        public bool Contains(Vector2 point)
-        {
-            return point.x >= xMin && point.x < xMax && point.y >= yMin && point.y < yMax;
-        }
-
         public override string ToString()
         {
             return string.Format(CultureInfo.InvariantCulture, "(x:{0:0.00;-0.00;0.00}, y:{1:0.00;-0.00;0.00}, width:{2:0.00;-0.00;0.00}, height:{3:0.00;-0.00;0.00})", x, y, width, height);

@@ -77,11 +77,6 @@ namespace UnityEngine
         {
             get { return System.Text.Encoding.UTF8.GetString(data); }
         }
-
-        public byte[] bytes
-        {
-            get { return data; }
-        }
     }
 
     public class ScriptableObject : Object
