@@ -340,6 +340,8 @@ public static partial class FirstScene
         Button("Jusou1", panel.JusouDialog.transform, -150f, 0f, p, "GoJusou1");
         Button("Jusou2", panel.JusouDialog.transform, 150f, 0f, p, "GoJusou2");
         Button("GoTitle", panel.JusouDialog.transform, 0f, -150f, p, "GoTitle");
+        panel.JusouBackground.gameObject.SetActive(false);
+        panel.JusouDialog.SetActive(false);
         Button("Share", f, 200f, -560f, p, "Share");
         return panel;
     }

@@ -49,10 +49,12 @@ public class EndingTests : GameRun
         StartWithGameData();
         GameController.Instance.ShowEnding(3);
         Wait(45f);
+        Assert.False(Shown<EndingPanel>().JusouDialog.activeSelf);
         Tap("Back");
         Wait(12f);
-        Assert.True(Shown<EndingPanel>().JusouDialog.activeSelf);
         Assert.Equal("LK_B1_END_B_LAST_02", GUIGroup.Instance.Text.Text.Text);
+        Wait(3f);
+        Assert.True(Shown<EndingPanel>().JusouDialog.activeSelf);
         Tap("Jusou1");
         Tap("Jusou2");
         Assert.Contains("OpenURL https://play.google.com/store/apps/details?id=com.example.horror2", Output);
