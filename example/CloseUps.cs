@@ -194,8 +194,8 @@ public static partial class FirstScene
         return photo;
     }
 
-    // The mine path: one of two 80-unit maps (1 land, 2 mine, 0 space, 3 star), whose first row is land, land, land, mine; tile
-    // (column x, row y) is centred at (80 x - 160, 160 - 80 y).
+    // The mine path: one of two maps of 80-unit tiles 20 apart (1 land, 2 mine, 0 space, 3 star), whose first row is land,
+    // land, land, mine; tile (column x, row y) of the five-row map is centred at (100 x - 200, 200 - 100 y).
     private static MineDetailEventData MinePath()
     {
         var mine = CloseUp<MineDetailEventData>("MinePathView");
@@ -206,6 +206,7 @@ public static partial class FirstScene
         };
         mine.LandColor = new Color(0.8f, 0.7f, 0.5f, 1f);
         mine.SpaceColor = new Color(0.2f, 0.2f, 0.2f, 1f);
+        mine.Space = 20f;
         mine.ItemParent = Node("Tiles", mine.transform, 0f, 0f, -1f).transform;
         mine.LinkLineParent = Node("Lines", mine.transform, 0f, 0f, -2f).transform;
 

@@ -31,7 +31,7 @@ public class ECCorridorGhostGenerator : MonoBehaviour {
 		}
 
 		// 足りない分、ハズレで補う。
-		for(int i = gacha.Count; i <= 100 ; i++)
+		for(int i = gacha.Count; i < 100 ; i++)
 		{
 			gacha.Add(-1);
 		}

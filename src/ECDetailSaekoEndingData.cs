@@ -27,7 +27,7 @@ public class ECDetailSaekoEndingData : ECDetailEventData
             base.Update();
 
             CurrentTime += Time.deltaTime;
-            if (CurrentTime > 1)
+            if (CurrentTime > EventDelay)
             {
                 Executing = true;
                 StartCoroutine(EventCoroutine());

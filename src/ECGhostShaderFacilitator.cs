@@ -20,6 +20,11 @@ public class ECGhostShaderFacilitator : MonoBehaviour
 		}
 	}
 
+	private void OnDestroy()
+	{
+		Destroy(this.m_material);
+	}
+
 	public void LateUpdate()
 	{
 		for (int i = 0; i < this.ECGhostShaderProperties.Length; i++)

@@ -13,9 +13,9 @@ public class ECPhotoDetailEventData : ECDetailEventData {
     {
         if (!Excuting)
         {
-            Excuting = true;
             if (Singleton<ItemManager>.Instance.CurrentItem == "item_ingashi")
             {
+                Excuting = true;
                 StartCoroutine(EventCoroutine());
             }
         }

@@ -38,7 +38,7 @@ public class ECPhotoShowEvent : ECTouchEvent {
 			Sprite3.gameObject.SetActive(true);
 			Sprite3.color = new Color(1f, 1f, 1f, 1f);
         }
-		else if (Persistence.GetValue<bool>(SaveKeys.used_item_speed) == true)
+		else if (Persistence.GetValue<bool>(SaveKeys.used_item_speed) == true && !Persistence.GetValue<bool>(SaveKeys.used_item_speed2))
 		{
 			StartCoroutine(EventSpeedCoroutine());
         }

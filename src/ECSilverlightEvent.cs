@@ -53,6 +53,7 @@ public class ECSilverlightEvent : ECEvent
             }
 
             this.IsShowed = true;
+            iTween.Stop(this.transform.gameObject);
             // iTween calls OnColorChange by name on each update, with alpha running from 1 to 0
             // over Effective seconds (5 by default). Afterwards the sprites stay active but fully
             // transparent.

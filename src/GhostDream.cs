@@ -29,6 +29,11 @@ public class GhostDream : MonoBehaviour
         }
     }
         
+    void OnDestroy()
+    {
+        Destroy(SCMaterial);
+    }
+
     void Update()
     {
         TimeX += Time.deltaTime;

@@ -233,6 +233,9 @@ public class HorrorGenerator : Singleton<HorrorGenerator>
 		NotificationCenter.Instance.RemoveObserver(this, "CHANGE_SCENE");
 		NotificationCenter.Instance.RemoveObserver(this, "SCENE_CAMERA_ROTATED");
 		NotificationCenter.Instance.RemoveObserver(this, "SCENE_CAMERA_MOVED");
+		NotificationCenter.Instance.RemoveObserver(this, "SCENE_CAMERA_ROTATING");
+		NotificationCenter.Instance.RemoveObserver(this, "SCENE_TAPED");
+		NotificationCenter.Instance.RemoveObserver(this, "CLOSE_DETAIL");
 	}
 	
 	protected virtual void Exctue2DSceneSlide()

@@ -33,6 +33,6 @@ public class ItemButton : Button
 
     void Start()
     {
-        Focus.SetActive(selected);
+        Selected = selected;
     }
 }

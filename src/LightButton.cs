@@ -16,7 +16,8 @@ public class LightButton : Button
 		if (Singleton<ItemManager>.Instance.ContainsItem("item_flashlight2"))
 		{
 			GetComponent<BoxCollider2D>().enabled = true;
-			On();
+			if (!OffSprite.activeSelf)
+				On();
 		}
 		else
 		{

@@ -91,7 +91,7 @@ public class MapController : MonoBehaviour
 		TouchPhase fingerOne_Phase = TouchPhase.Canceled;
 		Vector3    fingerOne_Pos = Vector3.zero;
 		Vector3    fingerTwo_Pos = Vector3.zero;
-		if (Input.touchCount > 0)
+		if (Input.touchCount > 1)
 		{
 			if(Input.GetTouch(0).phase == TouchPhase.Began
 				|| Input.GetTouch(1).phase == TouchPhase.Began)

@@ -86,15 +86,15 @@ public class MapObject : MonoBehaviour
         // エディタでAltが押されてたら
         if (Input.touchCount == 2 || Input.GetButton("Fire2"))
         {
-            // Fire2 held with no touches also sets the flag; touchPhase then stays Canceled and
-            // the switch does nothing, so this only blocks the mouse code.
+            // Fire2 held with fewer than two touches also sets the flag; touchPhase then stays
+            // Canceled and the switch does nothing, so this only blocks the mouse code.
             m_PinchFlag = true;
 
             TouchPhase touchPhase = TouchPhase.Canceled;
             Vector3 touchPosition1 = Vector3.zero;
             Vector3 touchPosition2 = Vector3.zero;
 
-            if (Input.touchCount > 0)
+            if (Input.touchCount > 1)
             {
                 //ひとつ以上がbeginで始まった指がいるばあい(タップ)
                 if (Input.GetTouch(0).phase == TouchPhase.Began || Input.GetTouch(1).phase == TouchPhase.Began)

@@ -75,7 +75,7 @@ public class PipeDetailEventData : ECDetailEventData
 						item.PipeSprite.transform.localEulerAngles = new Vector3 (0, 0, 270);
 					}
 				}
-				item.transform.localPosition = new Vector3 (i * GridSize + StartX, -(j * GridSize)-StartY, 0);
+				item.transform.localPosition = new Vector3 (i * (GridSize + Space) + StartX, -(j * (GridSize + Space))-StartY, 0);
 				Items.Add (item);
 				if (item.PipeType == PipeDetailEventItemTypes.Start)
 				{

@@ -148,13 +148,13 @@ public class MineDetailEventData : ECDetailEventData
         if (Input.GetMouseButtonDown(0))
         {
             // The click is made relative to the top-left corner of the first tile and divided by
-            // the tile size; lengthX receives the row from the downward y offset and lengthY the
-            // column, each clamped so clicks outside the grid snap to an edge tile.
+            // the tile size plus the space; lengthX receives the row from the downward y offset
+            // and lengthY the column, each clamped so clicks outside the grid snap to an edge tile.
             Vector3 point = GameCamera.ScreenToWorldPoint(Input.mousePosition)
                             - StartPoint - transform.position
                             + new Vector3(Size.x / 2f, Size.y / -2f);
-            int lengthX = Mathf.Clamp((int)(point.y / -Size.y), 0, stageData.GridY - 1);
-            int lengthY = Mathf.Clamp((int)(point.x / Size.x), 0, stageData.GridX - 1);
+            int lengthX = Mathf.Clamp((int)(point.y / -(Size.y + Space)), 0, stageData.GridY - 1);
+            int lengthY = Mathf.Clamp((int)(point.x / (Size.x + Space)), 0, stageData.GridX - 1);
 
             if (Path.Contains(Items[lengthX, lengthY]))
             {
@@ -184,8 +184,8 @@ public class MineDetailEventData : ECDetailEventData
             Vector3 point = GameCamera.ScreenToWorldPoint(Input.mousePosition)
                             - StartPoint - transform.position
                             + new Vector3(Size.x / 2f, Size.y / -2f);
-            int lengthX = Mathf.Clamp((int)(point.y / -Size.y), 0, stageData.GridY - 1);
-            int lengthY = Mathf.Clamp((int)(point.x / Size.x), 0, stageData.GridX - 1);
+            int lengthX = Mathf.Clamp((int)(point.y / -(Size.y + Space)), 0, stageData.GridY - 1);
+            int lengthY = Mathf.Clamp((int)(point.x / (Size.x + Space)), 0, stageData.GridX - 1);
 
             print(point);
             Debug.Log(lengthY);
@@ -318,8 +318,9 @@ public class MineDetailEventData : ECDetailEventData
         {
             if (item.Type == ItemTypes.Mine)
             {
-                // Each call makes a fresh shown ErrorIcon per mine, replacing the one stored in
-                // Error, and schedules one EyeClick call per mine after 3.5 seconds.
+                // Each call makes a fresh shown ErrorIcon per mine, destroying and replacing the one
+                // stored in Error, and schedules one EyeClick call per mine after 3.5 seconds.
+                Destroy(item.Error.gameObject);
                 ErrorIcon icon = GameManager.Instantiate<ErrorIcon>(ErrorIconPrefab);
                 icon.transform.parent = item.transform;
                 icon.transform.localPosition = Vector3.back;

@@ -271,8 +271,12 @@ public class CloseUpTests : GameRun
     public void ThePhotoDevelopsWithItsItemAndASmartItemInACloseUpTakesTaps()
     {
         Enter("Save3");
-        Singleton<ItemManager>.Instance.CurrentItem = "item_ingashi";
+        Singleton<ItemManager>.Instance.CurrentItem = "item_cat";
         var photo = Open<ECPhotoDetailEventData>("Photo");
+        Tap("PhotoLeft");
+        Wait(1f);
+        Assert.False(photo.Sprite2.gameObject.activeSelf);
+        Singleton<ItemManager>.Instance.CurrentItem = "item_ingashi";
         Tap("PhotoLeft");
         Wait(4f);
         Assert.True(photo.Sprite2.gameObject.activeSelf);
@@ -314,7 +318,7 @@ public class CloseUpTests : GameRun
     {
         Enter("Save4");
         var saeko = Open<ECDetailSaekoEndingData>("Well");
-        Wait(2f);
+        Wait(6f);
         Assert.False(Singleton<GUIGroup>.Instance.HUD.gameObject.activeSelf);
         Assert.Equal(PanelBase.PanelStatus.Hided, Detail.Status);
         Assert.Null(Shown<EndingPanel>());

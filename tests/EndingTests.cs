@@ -144,7 +144,7 @@ public class EndingTests : GameRun
         Assert.Equal(well, GameController.Instance.CurrentScene.name);
         Assert.Equal("WellPath", Navigation.Instance.CurrentSource);
         Tap("Saeko");
-        Wait(20f);
+        Wait(24f);
         Assert.NotNull(Shown<EndingPanel>());
         Assert.Equal(2, FlagManager.Instance.GetFlagStatus(clear));
     }

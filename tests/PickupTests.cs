@@ -77,6 +77,8 @@ public class PickupTests : GameRun
         Wait(1f);
         Assert.Equal("LK_COMMON_01", Line);
         Assert.Equal(1, FlagManager.Instance.GetFlagStatus("class4f13r_letter"));
+        ItemManager.Instance.OnGetItem("item_cat");
+        Assert.False(PlayerDatas.Instance.IsFlashLightOn);
 
         Tap("Light");
         Assert.True(PlayerDatas.Instance.IsFlashLightOn);
