@@ -268,7 +268,7 @@ public class GameController : GameControllerBase
 		
 		if (fade)
 		{
-			Singleton<GUIGroup>.Instance.FadeOut(1);
+			Singleton<GUIGroup>.Instance.FadeIn(1);
 			yield return new WaitForSeconds(1);
 		}
 		
@@ -321,6 +321,11 @@ public class GameController : GameControllerBase
 			Singleton<Navigation>.Instance.CurrentFloor = 3;
 			Persistence.SetValue(SaveKeys.CurrentFloor, Singleton<Navigation>.Instance.CurrentFloor);
 		}
+		else if (scene == "floorb1")
+		{
+			Singleton<Navigation>.Instance.CurrentFloor = 4;
+			Persistence.SetValue(SaveKeys.CurrentFloor, Singleton<Navigation>.Instance.CurrentFloor);
+		}
 		
 		Persistence.SetValue(SaveKeys.CurrentScene, scene);
 		Persistence.SetValue(SaveKeys.CurrentSource, source);
@@ -330,6 +335,9 @@ public class GameController : GameControllerBase
 		Singleton<GUIGroup>.Instance.HUD.Show();
 		Singleton<GUIGroup>.Instance.Text.Show();
 		Singleton<GUIGroup>.Instance.HUD.Fomat();
+		
+		temp.Initialize(false);
+		NotificationCenter.Instance.PostNotification("CHANGE_SCENE", scene);
 		
 		if (fade)
 		{

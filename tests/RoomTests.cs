@@ -55,6 +55,21 @@ public class RoomTests : GameRun
     }
 
     [Fact]
+    public void AFadedSceneChangeDarkensBeforeTheSwapAndSetsTheSceneUp()
+    {
+        StartWithGameData();
+        var changes = Posts("CHANGE_SCENE");
+        GUIGroup.Instance.Startup.gameObject.SetActive(false);
+        GameController.Instance.GoToScene("floorb1", "", true);
+        Wait(0.9f);
+        Assert.True(GUIGroup.Instance.FadeSprite.color.a > 0.8f);
+        Wait(0.2f);
+        Assert.Equal(new object[] { "floorb1" }, changes);
+        Assert.Equal(4, PlayerPrefs.GetInt("CurrentFloor"));
+        Assert.NotNull(GameController.Instance.CurrentScene.SceneCamera);
+    }
+
+    [Fact]
     public void DraggingLooksAroundTheRoomWithinItsBackground()
     {
         Enter("class4f14r");
