@@ -26,6 +26,11 @@ public abstract class DataBinder : MonoBehaviour
         OnEnable();
     }
 
+    private void OnDestroy()
+    {
+        Source.PropertyChanged -= new PropertyChangedEventHandler(HandleSourcePropertyChanged);
+    }
+
     protected virtual void OnStart()
     {
         
