@@ -51,9 +51,10 @@ public class DailyPresentService
 		string value = Persistence.GetValue (SaveKeys.LastLoginDate, string.Empty);
 		if (value != DateTime.ToString ("yyyy/MM/dd")) {
 			Persistence.SetValue (SaveKeys.LastLoginDate, DateTime.ToString ("yyyy/MM/dd"));
-			// With a max of 7, a counter of 8 restarts at 1, sends a present and is saved as 2. A
-			// counter of 0 sends nothing that day and becomes 1.
-			if (ContinuousMaxDays < ContinuousLoginDays)
+			// With a max of 7, a counter of 8 restarts at 1, sends a present and is saved as 2; so
+			// does any counter when a day was missed since the saved day. A counter of 0 sends
+			// nothing that day and becomes 1.
+			if (ContinuousMaxDays < ContinuousLoginDays || (value.Length > 0 && value != DateTime.AddDays (-1).ToString ("yyyy/MM/dd")))
 				ContinuousLoginDays = 1;
 
 			if (ContinuousLoginDays > 0) {

@@ -234,6 +234,9 @@ public class CoinTests : GameRun
         first.GetDailyPresent();
         Assert.Equal(2, box.Presents);
         Assert.Equal(1, PlayerPrefs.GetInt("ContinuousLoginDays"));
+        var skipped = new DailyPresentService { URL = "", TestDate = DateTime.Now.AddDays(4).ToString("yyyy/MM/dd"), ContinuousLoginDays = 3, Receiver = box.gameObject, Method = "OnDailyPresent" };
+        skipped.GetDailyPresent();
+        Assert.Equal(2, PlayerPrefs.GetInt("ContinuousLoginDays"));
     }
 
     [Fact]
