@@ -57,6 +57,7 @@ public static class TextureFactory
             WWW www = new WWW(url);
             yield return www;
             www.LoadImageIntoTexture((Texture2D)renderer.material.mainTexture);
+            www.Dispose();
         }
     }
 
