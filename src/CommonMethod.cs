@@ -54,6 +54,8 @@ internal class CommonMethod
         // Only the text between the first '?' and any second '?' is read. Each value is the text
         // after its pair's first '='. The first matching key wins and an absent key yields an
         // empty string, so key y in page?x=1&y=2 gives 2.
+        if (url.IndexOf('?') < 0)
+            return value;
         string queryString = url.Split('?')[1];
         string[] strs = queryString.Split('&');
         foreach (string str in strs)
@@ -61,7 +63,7 @@ internal class CommonMethod
             string[] kvs = str.Split('=');
             if (kvs[0] == key)
             {
-                value = kvs[1];
+                value = kvs.Length > 1 ? kvs[1] : string.Empty;
                 break;
             }
         }
@@ -72,6 +74,8 @@ internal class CommonMethod
     {
         Dictionary<string, string> data = new Dictionary<string, string>();
 
+        if (url.IndexOf('?') < 0)
+            return data;
         string queryString = url.Split('?')[1];
         string[] strs = queryString.Split('&');
         foreach (string str in strs)
@@ -79,7 +83,7 @@ internal class CommonMethod
             string[] kvs = str.Split('=');
             // Dictionary.Add throws ArgumentException when the same key appears twice in the
             // query.
-            data.Add(kvs[0], kvs[1]);
+            data.Add(kvs[0], kvs.Length > 1 ? kvs[1] : string.Empty);
         }
         return data;
     }
