@@ -30,6 +30,8 @@ public class NotificationCenter
             if(item.Name == name)
             {
                 item.Selector(param);
+                if(i >= Observers.Count || Observers[i] != item)
+                    i--;
             }
         }
     }
