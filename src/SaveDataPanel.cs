@@ -34,7 +34,7 @@ public class SaveDataPanel : Panel
 			}
 		}
 		
-		ScrollableArea.ContentLength = count * 100;
+		ScrollableArea.ContentLength = count * this.ContentHeight;
 	}
 	
 	private void NewGame()

@@ -68,7 +68,8 @@ public class StartupBackground : ECScene
             }
         }
 
-        LoadTexture(ts[Random.Range(0, ts.Count)]);
+        if (ts.Count > 0)
+            LoadTexture(ts[Random.Range(0, ts.Count)]);
 
         Mask.ColorTo(new Color(0, 0, 0, MaskAlpha / 255), 0.5f);
     }
