@@ -44,6 +44,7 @@ public class WWWex : MonoBehaviour
 			yield break;
 		}
 		Debug.Log("www done:" + www.size);
+		www.Dispose();
 	}
 	private void WWWErrorAction(WWW www)
 	{
