@@ -25,7 +25,7 @@ public class ECCorridorLightEffect : MonoBehaviour {
 	{
 		while(true)
 		{
-			yield return new WaitForSeconds((float) Random.Range(10, 60));
+			yield return new WaitForSeconds(Random.Range(10, 60));
 		
 			if(Vector3.Distance(this.transform.position, GameController.Instance.CurrentScene.SceneCamera.transform.position) < 1000f)
 			{			

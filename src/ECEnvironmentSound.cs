@@ -18,7 +18,7 @@ public class ECEnvironmentSound : MonoBehaviour
 	{
 		for (;;)
 		{
-			yield return new WaitForSeconds((float)UnityEngine.Random.Range(120, 300));
+			yield return new WaitForSeconds(UnityEngine.Random.Range(120, 300));
 			if (GameController.Instance != null && GameController.Instance.CurrentScene != null && !this.InvalidScenes.Contains(GameController.Instance.CurrentScene.name))
 			{
 				GameManager.Sound.PlaySE(this.Clips[UnityEngine.Random.Range(0, this.Clips.Length)].name);
