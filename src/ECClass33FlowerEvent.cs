@@ -19,7 +19,7 @@ public class ECClass33FlowerEvent : ECTouchEvent {
 		{
 			if(Sound != null)
 			{
-				GameManager.Sound.PlaySE(Sound.name.ToString());
+				GameManager.Sound.PlaySE(Sound.name);
 			}
 
 			StartCoroutine(StartEvent());

@@ -12,7 +12,7 @@ public class ECDetailEvent : ECTouchEvent
 	{
 		if(Sound != null)
 		{
-			GameManager.Sound.PlaySE(Sound.name.ToString());
+			GameManager.Sound.PlaySE(Sound.name);
 		}
 
 		NotificationCenter.Instance.PostNotification("MSG_DETAIL_EVENT", ECDetailEventDataPrefabs[0]);

@@ -11,7 +11,7 @@ public class ECFloor1OhnoScrapt : ECScrapEvent
 		{
 			if (this.Sound != null)
 			{
-				GameManager.Sound.PlaySE(this.Sound.name.ToString());
+				GameManager.Sound.PlaySE(this.Sound.name);
 			}
 			base.StartCoroutine(this.StartEvent());
 			return true;

@@ -34,7 +34,7 @@ public class ECItemEvent : ECTouchEvent
 		
 		if(Sound != null)
 		{
-			GameManager.Sound.PlaySE(Sound.name.ToString());
+			GameManager.Sound.PlaySE(Sound.name);
 		}
 
 		FlagManager.Instance.SetFlagStatus(Flag, 4, true, true);
