@@ -29,39 +29,39 @@ public class ECGhostShaderFacilitator : MonoBehaviour
 	{
 		for (int i = 0; i < this.ECGhostShaderProperties.Length; i++)
 		{
-			ECGhostShaderProperty eCGhostShaderProperty = this.ECGhostShaderProperties[i];
-			if (eCGhostShaderProperty.Type == ECGhostShaderPropertyTypes.TimeData)
+			ECGhostShaderProperty property = this.ECGhostShaderProperties[i];
+			if (property.Type == ECGhostShaderPropertyTypes.TimeData)
 			{
-				eCGhostShaderProperty.Float1Value += Time.deltaTime;
-				if (eCGhostShaderProperty.Float1Value > eCGhostShaderProperty.FloatValueMax)
+				property.Float1Value += Time.deltaTime;
+				if (property.Float1Value > property.FloatValueMax)
 				{
-					eCGhostShaderProperty.Float1Value = eCGhostShaderProperty.FloatValueMin;
+					property.Float1Value = property.FloatValueMin;
 				}
-				this.material.SetFloat(eCGhostShaderProperty.Name, eCGhostShaderProperty.Float1Value);
+				this.material.SetFloat(property.Name, property.Float1Value);
 			}
-			else if (eCGhostShaderProperty.Type == ECGhostShaderPropertyTypes.ColorData)
+			else if (property.Type == ECGhostShaderPropertyTypes.ColorData)
 			{
-				this.material.SetColor(eCGhostShaderProperty.Name, eCGhostShaderProperty.ColorValue);
+				this.material.SetColor(property.Name, property.ColorValue);
 			}
-			else if (eCGhostShaderProperty.Type == ECGhostShaderPropertyTypes.Float1Data)
+			else if (property.Type == ECGhostShaderPropertyTypes.Float1Data)
 			{
-				this.material.SetFloat(eCGhostShaderProperty.Name, eCGhostShaderProperty.Float1Value);
+				this.material.SetFloat(property.Name, property.Float1Value);
 			}
-			else if (eCGhostShaderProperty.Type == ECGhostShaderPropertyTypes.Float2Data)
+			else if (property.Type == ECGhostShaderPropertyTypes.Float2Data)
 			{
-				this.material.SetVector(eCGhostShaderProperty.Name, eCGhostShaderProperty.Float2Value);
+				this.material.SetVector(property.Name, property.Float2Value);
 			}
-			else if (eCGhostShaderProperty.Type == ECGhostShaderPropertyTypes.Float3Data)
+			else if (property.Type == ECGhostShaderPropertyTypes.Float3Data)
 			{
-				this.material.SetVector(eCGhostShaderProperty.Name, eCGhostShaderProperty.Float3Value);
+				this.material.SetVector(property.Name, property.Float3Value);
 			}
-			else if (eCGhostShaderProperty.Type == ECGhostShaderPropertyTypes.Float4Data)
+			else if (property.Type == ECGhostShaderPropertyTypes.Float4Data)
 			{
-				this.material.SetVector(eCGhostShaderProperty.Name, eCGhostShaderProperty.Float4Value);
+				this.material.SetVector(property.Name, property.Float4Value);
 			}
-			else if (eCGhostShaderProperty.Type == ECGhostShaderPropertyTypes.TextureData)
+			else if (property.Type == ECGhostShaderPropertyTypes.TextureData)
 			{
-				this.material.SetTexture(eCGhostShaderProperty.Name, eCGhostShaderProperty.TextureValue);
+				this.material.SetTexture(property.Name, property.TextureValue);
 			}
 		}
 	}
@@ -70,10 +70,10 @@ public class ECGhostShaderFacilitator : MonoBehaviour
 	{
 		for (int i = 0; i < this.ECGhostShaderProperties.Length; i++)
 		{
-			ECGhostShaderProperty eCGhostShaderProperty = this.ECGhostShaderProperties[i];
-			if (eCGhostShaderProperty.Type == ECGhostShaderPropertyTypes.ColorData)
+			ECGhostShaderProperty property = this.ECGhostShaderProperties[i];
+			if (property.Type == ECGhostShaderPropertyTypes.ColorData)
 			{
-				eCGhostShaderProperty.ColorValue = color;
+				property.ColorValue = color;
 			}
 		}
 	}
