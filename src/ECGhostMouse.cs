@@ -23,8 +23,8 @@ public class ECGhostMouse : MonoBehaviour
 		{
 			UnityEngine.Object.Destroy(base.gameObject);
 		}
-		Vector3 a = this.Direction * Time.deltaTime;
-		base.transform.LookAt(a * -1f);
-		base.transform.position += a;
+		Vector3 step = this.Direction * Time.deltaTime;
+		base.transform.LookAt(step * -1f);
+		base.transform.position += step;
 	}
 }
