@@ -5,8 +5,8 @@ public class ECGhostShakeBag : HorrorProduction
 {
 	public override void Play()
 	{
-		Transform t = Singleton<GUIGroup>.Instance.HUD.transform.Find("Foreground/TopRight/Bag");
-		iTween.ShakePosition(t.gameObject, iTween.Hash(new object[]
+		Transform bag = Singleton<GUIGroup>.Instance.HUD.transform.Find("Foreground/TopRight/Bag");
+		iTween.ShakePosition(bag.gameObject, iTween.Hash(new object[]
 		{
 			"amount",
 			new Vector3(5f, 5f, 0f),
