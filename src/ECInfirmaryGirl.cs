@@ -69,9 +69,9 @@ public class ECInfirmaryGirl : ECEvent
 		GameController.Instance.UnLock();
 		yield return new WaitForSeconds(7f);
 		GameController.Instance.Lock();
-		Vector3 p = new Vector3(GameController.Instance.CurrentScene.SceneCamera.transform.position.x, GameController.Instance.CurrentScene.SceneCamera.transform.position.y, this.Sprite.transform.position.z);
-		p.y = -500f;
-		this.SpriteEye.transform.position = p;
+		Vector3 eyePosition = new Vector3(GameController.Instance.CurrentScene.SceneCamera.transform.position.x, GameController.Instance.CurrentScene.SceneCamera.transform.position.y, this.Sprite.transform.position.z);
+		eyePosition.y = -500f;
+		this.SpriteEye.transform.position = eyePosition;
 		this.SpriteEye.gameObject.SetActive(true);
 		Singleton<EffectController>.Instance.ShakeSceneCamera();
 		GameManager.Sound.PlaySE(Sounds.se_shock);
