@@ -26,11 +26,11 @@ public class ECCheckArtroomPicture : ECEvent {
 			!Excuting)
 		{
 			Excuting = true;
-			StartCoroutine(EvnetCoroutine());
+			StartCoroutine(EventCoroutine());
 		}
     }
 
-	IEnumerator EvnetCoroutine()
+	IEnumerator EventCoroutine()
 	{
 		GameController.Instance.Lock();
 		GameManager.Sound.PlaySE(Sounds.se_ghost_appearance);
