@@ -43,8 +43,8 @@ public class ECEndingOtoishi : ECEvent
 
         for (int j = 0; j < 3; j++)
         {
-            var random = UnityEngine.Random.Range(5, 10);
-            for (int i = 0; i < random; i++)
+            var flashCount = UnityEngine.Random.Range(5, 10);
+            for (int i = 0; i < flashCount; i++)
             {
                 yield return new WaitForSeconds(UnityEngine.Random.Range(0.05f, 0.1f));
                 SetLightOn(lc, true);
@@ -98,8 +98,8 @@ public class ECEndingOtoishi : ECEvent
 
         for (int j = 0; j < 2; j++)
         {
-            var random = UnityEngine.Random.Range(5, 10);
-            for (int i = 0; i < random; i++)
+            var flashCount = UnityEngine.Random.Range(5, 10);
+            for (int i = 0; i < flashCount; i++)
             {
                 yield return new WaitForSeconds(UnityEngine.Random.Range(0.05f, 0.1f));
                 SetLightOn(lc, true);
@@ -136,9 +136,9 @@ public class ECEndingOtoishi : ECEvent
         FlagManager.Instance.SetFlagStatus(ECEventFlags.b1_blood, 1);
         FlagManager.Instance.SetFlagStatus(ECEventFlags.b1_item_block_5, 1, true);
 
-        var random = UnityEngine.Random.Range(5, 10);
+        var flashCount = UnityEngine.Random.Range(5, 10);
 
-        for (int i = 0; i < random; i++)
+        for (int i = 0; i < flashCount; i++)
         {
             yield return new WaitForSeconds(UnityEngine.Random.Range(0.05f, 0.1f));
             SetLightOn(lc, true);
