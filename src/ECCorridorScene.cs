@@ -116,11 +116,11 @@ public class ECCorridorScene : ECScene
         go.transform.SetParent(transform);
         oldSceneLight.transform.SetParent(go.transform);
 
-        var sta = go.AddComponent<Stalker>();
-        sta.name = "Stalker";
-        sta.Target = SceneCamera.gameObject;
-        sta.transform.position = SceneCamera.transform.position;
-        sta.transform.rotation = SceneCamera.transform.rotation;
+        var stalker = go.AddComponent<Stalker>();
+        stalker.name = "Stalker";
+        stalker.Target = SceneCamera.gameObject;
+        stalker.transform.position = SceneCamera.transform.position;
+        stalker.transform.rotation = SceneCamera.transform.rotation;
         oldSceneLight.transform.localPosition = Vector3.zero;
         oldSceneLight.transform.localRotation = Quaternion.identity;
 
@@ -394,18 +394,18 @@ public class ECCorridorScene : ECScene
         }
     }
 
-    System.Collections.IEnumerator MoveCoroutine(NavigationData data, int gird)
+    System.Collections.IEnumerator MoveCoroutine(NavigationData data, int code)
     {
         //开始后一直锁定，直到最后加载新场景
         GameController.Instance.Lock();
 
         GameManager.Sound.PlaySE(Sounds.se_kaidan);
 
-        if (gird == 9)
+        if (code == 9)
         {
             GameController.Instance.CurrentScene.SceneCamera.gameObject.GetComponent<Animation>().Play("Downstairs");
         }
-        else if (gird == 8)
+        else if (code == 8)
         {
             GameController.Instance.CurrentScene.SceneCamera.gameObject.GetComponent<Animation>().Play("Upstairs");
         }
@@ -423,11 +423,11 @@ public class ECCorridorScene : ECScene
 
         var toScene = data.To;
 
-        if (gird == 9 && toScene == "b1door")
+        if (code == 9 && toScene == "b1door")
         {
-            var flag = FlagManager.Instance.GetFlagStatus(ECEventFlags.LK_SCRAP_ONOPHOTO);
+            var flagStatus = FlagManager.Instance.GetFlagStatus(ECEventFlags.LK_SCRAP_ONOPHOTO);
 
-            if (flag != 0 && 
+            if (flagStatus != 0 && 
                 Singleton<ItemManager>.Instance.ContainsItem("item_block_1") &&
                 Singleton<ItemManager>.Instance.ContainsItem("item_block_2") &&
                 Singleton<ItemManager>.Instance.ContainsItem("item_block_3") &&
