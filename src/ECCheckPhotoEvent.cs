@@ -22,8 +22,8 @@ public class ECCheckPhotoEvent : ECEvent {
 		GameController.Instance.Lock();
 		yield return new WaitForSeconds(1.0f);
 
-		int onoflag = FlagManager.Instance.GetFlagStatus(ECEventFlags.LK_SCRAP_ONOPHOTO);
-		if(onoflag != 0)
+		int flagStatus = FlagManager.Instance.GetFlagStatus(ECEventFlags.LK_SCRAP_ONOPHOTO);
+		if(flagStatus != 0)
 		{
 			NotificationCenter.Instance.PostNotification("MSG_TEXT_EVENT",Strings.LK_PHOTOROOM2_PHTO_OHNO_1.ToString());
 			yield return new WaitForSeconds (4.0f);
