@@ -41,11 +41,11 @@ public class ECMouseEffect : MonoBehaviour
 	{
 		if (this.IdleAnimations.Length > 0)
 		{
-			int num = UnityEngine.Random.Range(0, this.IdleAnimations.Length);
-			this.animal.GetComponent<Animation>().CrossFade(this.IdleAnimations[num]);
-			this.animal.GetComponent<Animation>()[this.IdleAnimations[num]].time = 0f;
-			this.animal.GetComponent<Animation>()[this.IdleAnimations[num]].speed = 1f;
-			this.animal.GetComponent<Animation>()[this.IdleAnimations[num]].wrapMode = WrapMode.Once;
+			int index = UnityEngine.Random.Range(0, this.IdleAnimations.Length);
+			this.animal.GetComponent<Animation>().CrossFade(this.IdleAnimations[index]);
+			this.animal.GetComponent<Animation>()[this.IdleAnimations[index]].time = 0f;
+			this.animal.GetComponent<Animation>()[this.IdleAnimations[index]].speed = 1f;
+			this.animal.GetComponent<Animation>()[this.IdleAnimations[index]].wrapMode = WrapMode.Once;
 		}
 		else
 		{
@@ -72,10 +72,10 @@ public class ECMouseEffect : MonoBehaviour
 			float z = UnityEngine.Random.Range(this.Back.z, this.Forward.z);
 			float x = UnityEngine.Random.Range(this.Left.x, this.Right.x);
 			this.targetPosition = new Vector3(x, base.transform.position.y, z);
-			int num = UnityEngine.Random.Range(0, this.MoveAnimations.Length);
-			this.animal.GetComponent<Animation>().CrossFade(this.MoveAnimations[num]);
-			this.animal.GetComponent<Animation>()[this.MoveAnimations[num]].speed = 1f;
-			this.animal.GetComponent<Animation>()[this.MoveAnimations[num]].wrapMode = WrapMode.Loop;
+			int index = UnityEngine.Random.Range(0, this.MoveAnimations.Length);
+			this.animal.GetComponent<Animation>().CrossFade(this.MoveAnimations[index]);
+			this.animal.GetComponent<Animation>()[this.MoveAnimations[index]].speed = 1f;
+			this.animal.GetComponent<Animation>()[this.MoveAnimations[index]].wrapMode = WrapMode.Loop;
 			this.idle = false;
 		}
 	}
@@ -100,8 +100,8 @@ public class ECMouseEffect : MonoBehaviour
 		}
 		else
 		{
-			Vector3 normalized = (this.targetPosition - base.transform.position).normalized;
-			Quaternion to = Quaternion.LookRotation(normalized);
+			Vector3 direction = (this.targetPosition - base.transform.position).normalized;
+			Quaternion to = Quaternion.LookRotation(direction);
 			base.transform.rotation = Quaternion.Lerp(base.transform.rotation, to, this.RotationSpeed);
 			base.transform.position = Vector3.MoveTowards(base.transform.position, this.targetPosition, this.MoveSpeed);
 			if (Vector3.Distance(base.transform.position, this.targetPosition) < 1f)
