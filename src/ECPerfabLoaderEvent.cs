@@ -8,7 +8,7 @@ public class ECPerfabLoaderEvent : ECEvent {
 	{
 		base.Initialize ();
 
-		var obj = GameManager.Instantiate (Prefab) as GameObject;
+		var obj = GameManager.Instantiate (Prefab);
 		obj.transform.SetParent(this.transform);
 		obj.transform.localPosition = Vector3.zero;
 		obj.transform.localRotation = Quaternion.identity;

@@ -31,7 +31,7 @@ public class EffectController : Singleton<EffectController>
     /// </summary>
     public void ShowTouchEffect(Vector3 position)
     {
-        var effect = (GameObject)Instantiate(TouchEffectPrefab);
+        var effect = Instantiate(TouchEffectPrefab);
         effect.transform.SetParent(transform);
         effect.transform.position = new Vector3(position.x, position.y, transform.position.z);
         iTween.ScaleTo(effect, Vector3.one * 2f, 0.5f);

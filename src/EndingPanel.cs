@@ -145,7 +145,7 @@ public class EndingPanel : Panel
         for(int i=0;i<2;i++)
         {
              GameManager.Sound.PlaySE(Sounds.se_match);
-             GameObject go = GameManager.Instantiate(FireObject) as GameObject;
+             GameObject go = GameManager.Instantiate(FireObject);
              go.transform.SetParent(transform);
              go.transform.localPosition = Vector3.back * 50;
              Destroy(go, 2);

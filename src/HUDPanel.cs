@@ -54,7 +54,7 @@ public class HUDPanel : Panel
 
     public void ShowMapTutorial()
     {
-        GameObject go = GameManager.Instantiate(MapArrow) as GameObject;
+        GameObject go = GameManager.Instantiate(MapArrow);
         go.transform.SetParent(MapButton.transform);
         go.transform.localPosition = Vector3.up * 50 + Vector3.back * 800;
         iTween.MoveTo(go, iTween.Hash(

@@ -51,7 +51,7 @@ public class HintPanel : Panel
                     }
                 }
 
-                HintItem hintItem = GameManager.Instantiate(HintItemPrefab) as HintItem;
+                HintItem hintItem = GameManager.Instantiate(HintItemPrefab);
                 hintItem.transform.parent = HintParent;
                 hintItem.Initialize(data);
                 hintItem.transform.localPosition = new Vector3(0, index * -100);
