@@ -35,7 +35,7 @@ public class ECMouseEmitter : HorrorProduction
 			mouse.Direction = this.Direction;
 			mouse.Run();
 			mouse.transform.SetParent(base.transform);
-			mouse.transform.localPosition = new Vector3((float)UnityEngine.Random.Range(-100, 100), 0f, (float)UnityEngine.Random.Range(-100, 100));
+			mouse.transform.localPosition = new Vector3(UnityEngine.Random.Range(-100, 100), 0f, UnityEngine.Random.Range(-100, 100));
 			yield return new WaitForSeconds(0.1f);
 			i++;
 		}

@@ -217,7 +217,7 @@ public class HorrorGenerator : Singleton<HorrorGenerator>
 			{
 				HorrorProduction horro = GameManager.Load<HorrorProduction>(data.Prefab);
 				
-				horro.transform.SetParent(((Component)Singleton<DustbinController>.Instance).transform);
+				horro.transform.SetParent(Singleton<DustbinController>.Instance.transform);
 				
 				IsProduced = true;
 				
