@@ -199,19 +199,19 @@ public class HorrorGenerator : Singleton<HorrorGenerator>
 	
 	private HorrorProduction FindHorrorProduction(string sceneName, HorrorProductionTypes type)
 	{
-		List<HorrorProductionData> temp = new List<HorrorProductionData>(ProductionDictionary[type]);
+		List<HorrorProductionData> candidates = new List<HorrorProductionData>(ProductionDictionary[type]);
 		
-		for (int i = 0; i < temp.Count; i++)
+		for (int i = 0; i < candidates.Count; i++)
 		{
-			if (temp[i].IgnoreScenes.Contains(sceneName))
+			if (candidates[i].IgnoreScenes.Contains(sceneName))
 			{
-				temp.RemoveAt(i--);
+				candidates.RemoveAt(i--);
 			}
 		}
 		
-		if (temp.Count > 0)
+		if (candidates.Count > 0)
 		{
-			HorrorProductionData data = temp[UnityEngine.Random.Range(0, temp.Count)];
+			HorrorProductionData data = candidates[UnityEngine.Random.Range(0, candidates.Count)];
 			
 			if (UnityEngine.Random.Range(0, 100 + 1) < data.ProduceRate)
 			{
