@@ -18,13 +18,13 @@ public class LightController : MonoBehaviour
 	
 	void OnLightChanged(object light)
 	{
-		bool flag = (bool)light;
+		bool isOn = (bool)light;
 		
-		LightObject.SetActive(flag);
+		LightObject.SetActive(isOn);
 		
 		if (MaskObject != null)
 		{
-			MaskObject.SetActive(!flag);
+			MaskObject.SetActive(!isOn);
 		}
 	}
 }
