@@ -74,7 +74,7 @@ public class HUDPanel : Panel
         Singleton<GUIGroup>.Instance.ShowMarkPanel();
     }
 
-    private void OnItemEquip(object scrap)
+    private void OnItemEquip(object item)
     {
         if (!string.IsNullOrEmpty(Singleton<ItemManager>.Instance.CurrentItem))
         {
@@ -112,8 +112,8 @@ public class HUDPanel : Panel
     
     private void OnGetCoin(object coin)
     {
-        ECCoinEvent obj = (ECCoinEvent)coin;
-        Singleton<EffectController>.Instance.ShowCoinEffect(obj.transform.position, obj.Coin, obj.gameObject.layer == LayerMask.NameToLayer("UI"));
+        ECCoinEvent coinEvent = (ECCoinEvent)coin;
+        Singleton<EffectController>.Instance.ShowCoinEffect(coinEvent.transform.position, coinEvent.Coin, coinEvent.gameObject.layer == LayerMask.NameToLayer("UI"));
     }
 
     public void UpdateCoinPlus(object coin)
