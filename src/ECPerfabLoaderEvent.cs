@@ -8,9 +8,9 @@ public class ECPerfabLoaderEvent : ECEvent {
 	{
 		base.Initialize ();
 
-		var obj = GameManager.Instantiate (Prefab);
-		obj.transform.SetParent(this.transform);
-		obj.transform.localPosition = Vector3.zero;
-		obj.transform.localRotation = Quaternion.identity;
+		var instance = GameManager.Instantiate (Prefab);
+		instance.transform.SetParent(this.transform);
+		instance.transform.localPosition = Vector3.zero;
+		instance.transform.localRotation = Quaternion.identity;
 	}
 }
