@@ -8,8 +8,8 @@ public class ECMusicEffect : ECEvent
 	{
 		if (PlayerDatas.Instance.IsEnableSound)
 		{
-			float magnitude = (GameController.Instance.CurrentScene.SceneCamera.transform.position - base.transform.position).magnitude;
-			this.Audio.volume = 1f - Mathf.Clamp01(magnitude / this.Audio.maxDistance);
+			float distance = (GameController.Instance.CurrentScene.SceneCamera.transform.position - base.transform.position).magnitude;
+			this.Audio.volume = 1f - Mathf.Clamp01(distance / this.Audio.maxDistance);
 		}
 		else
 		{
