@@ -88,17 +88,17 @@ public class ECOpeningEvent : ECEvent {
 	{
 		Singleton<Navigation>.Instance.CurrentX++;
 
-		var height = 300;
+		var gridWidth = 300;
 
 		var data = MasterDatas.Floors [Singleton<Navigation>.Instance.CurrentFloor]; 
 		var x = data.GridX;
 		var y = data.GridY; 
 		var spacing = 0;
-		var centerX = (height * x + spacing * (x - 1)) / -2 + height / 2; 
-		var centerY = (height * y + spacing * (y - 1)) / -2 + height / 2;
+		var centerX = (gridWidth * x + spacing * (x - 1)) / -2 + gridWidth / 2; 
+		var centerY = (gridWidth * y + spacing * (y - 1)) / -2 + gridWidth / 2;
 
 
-		iTween.MoveTo(((ECCorridorScene)GameController.Instance.CurrentScene).SceneCameraParent.gameObject, iTween.Hash("position", new Vector3(Singleton<Navigation>.Instance.CurrentX * height + centerX, 140, -(Singleton<Navigation>.Instance.CurrentY * height) -centerY), "islocal", true, "time", 1));
+		iTween.MoveTo(((ECCorridorScene)GameController.Instance.CurrentScene).SceneCameraParent.gameObject, iTween.Hash("position", new Vector3(Singleton<Navigation>.Instance.CurrentX * gridWidth + centerX, 140, -(Singleton<Navigation>.Instance.CurrentY * gridWidth) -centerY), "islocal", true, "time", 1));
 		iTween.RotateTo(GameController.Instance.CurrentScene.SceneCamera.gameObject, iTween.Hash("rotation", Vector3.zero, "islocal", true, "time", 1));
 		GameManager.Sound.PlaySE (Sounds.se_ashioto);
 
