@@ -54,7 +54,7 @@ public class HUDPanel : Panel
 
     public void ShowMapTutorial()
     {
-        GameObject go = GameManager.Instantiate(MapArrow) as GameObject;
+        GameObject go = GameManager.Instantiate(MapArrow);
         go.transform.SetParent(MapButton.transform);
         go.transform.localPosition = Vector3.up * 50 + Vector3.back * 800;
         iTween.MoveTo(go, iTween.Hash(
@@ -74,7 +74,7 @@ public class HUDPanel : Panel
         Singleton<GUIGroup>.Instance.ShowMarkPanel();
     }
 
-    private void OnItemEquip(object scrap)
+    private void OnItemEquip(object item)
     {
         if (!string.IsNullOrEmpty(Singleton<ItemManager>.Instance.CurrentItem))
         {
@@ -112,8 +112,8 @@ public class HUDPanel : Panel
     
     private void OnGetCoin(object coin)
     {
-        ECCoinEvent obj = (ECCoinEvent)coin;
-        Singleton<EffectController>.Instance.ShowCoinEffect(obj.transform.position, obj.Coin, obj.gameObject.layer == LayerMask.NameToLayer("UI"));
+        ECCoinEvent coinEvent = (ECCoinEvent)coin;
+        Singleton<EffectController>.Instance.ShowCoinEffect(coinEvent.transform.position, coinEvent.Coin, coinEvent.gameObject.layer == LayerMask.NameToLayer("UI"));
     }
 
     public void UpdateCoinPlus(object coin)
