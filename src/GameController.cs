@@ -141,7 +141,7 @@ public class GameController : GameControllerBase
 		Lock();
 		
 		SceneParent.Clear();
-		((Component)Singleton<DustbinController>.Instance).transform.Clear();
+		Singleton<DustbinController>.Instance.transform.Clear();
 		
 		Debug.Log("Load : scenes/" + scene);
 		
@@ -354,6 +354,6 @@ public class GameController : GameControllerBase
 	
 	public void Clear()
 	{
-		((Component)SceneParent).transform.Clear();
+		SceneParent.transform.Clear();
 	}
 }
