@@ -115,7 +115,7 @@ public class GameController : GameControllerBase
 			{
 				total++;
 				
-				if (FlagManager.Instance.GetFlagStatus(flags[i]) == 2)
+				if (FlagManager.Instance.GetFlagStatus(flags[i]) == EventFlagStatus.Normal)
 				{
 					progress++;
 				}
