@@ -205,7 +205,7 @@ public class GameController : GameControllerBase
 		Singleton<MemoryWarningReciever>.Instance.Collect();
 		temp.Initialize(false);
 		
-		NotificationCenter.Instance.PostNotification("CHANGE_SCENE", scene);
+		NotificationCenter.Instance.PostNotification(MSG.CHANGE_SCENE, scene);
 	}
 	
 	public void GoToSceneQuick(string scene, string source)
@@ -230,7 +230,7 @@ public class GameController : GameControllerBase
 		Persistence.Save();
 		
 		temp.Initialize(true);
-		NotificationCenter.Instance.PostNotification("CHANGE_SCENE", scene);
+		NotificationCenter.Instance.PostNotification(MSG.CHANGE_SCENE, scene);
 	}
 	
 	public void GoToScene(string scene, string source)
@@ -337,7 +337,7 @@ public class GameController : GameControllerBase
 		Singleton<GUIGroup>.Instance.HUD.Fomat();
 		
 		temp.Initialize(false);
-		NotificationCenter.Instance.PostNotification("CHANGE_SCENE", scene);
+		NotificationCenter.Instance.PostNotification(MSG.CHANGE_SCENE, scene);
 		
 		if (fade)
 		{
