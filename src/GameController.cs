@@ -145,29 +145,29 @@ public class GameController : GameControllerBase
 		
 		Debug.Log("Load : scenes/" + scene);
 		
-		ECScene temp = GameManager.Load<ECScene>("scenes/" + scene);
+		ECScene newScene = GameManager.Load<ECScene>("scenes/" + scene);
 		
-		if (temp.Music == null)
+		if (newScene.Music == null)
 		{
 			GameManager.Sound.StopBGM();
 		}
 		else
 		{
 			if (GameManager.Sound.BGMPlayer.clip != null &&
-				GameManager.Sound.BGMPlayer.clip.name != temp.Music.name)
+				GameManager.Sound.BGMPlayer.clip.name != newScene.Music.name)
 			{
 				GameManager.Sound.StopBGM();
 			}
 		}
 		
-		temp.gameObject.SetActive(true);
-		CurrentScene = temp;
+		newScene.gameObject.SetActive(true);
+		CurrentScene = newScene;
 		
 		Singleton<GUIGroup>.Instance.HUD.Show();
 		Singleton<GUIGroup>.Instance.Text.Show();
 		Singleton<GUIGroup>.Instance.HUD.Fomat();
 		
-		temp.transform.SetParent(SceneParent);
+		newScene.transform.SetParent(SceneParent);
 		
 		Singleton<Navigation>.Instance.CurrentScene = scene;
 		Singleton<Navigation>.Instance.CurrentSource = source;
@@ -203,7 +203,7 @@ public class GameController : GameControllerBase
 		Persistence.Save();
 		
 		Singleton<MemoryWarningReciever>.Instance.Collect();
-		temp.Initialize(false);
+		newScene.Initialize(false);
 		
 		NotificationCenter.Instance.PostNotification(MSG.CHANGE_SCENE, scene);
 	}
@@ -212,16 +212,16 @@ public class GameController : GameControllerBase
 	{
 		SceneParent.Clear();
 		
-		ECScene temp = GameManager.Load<ECScene>("scenes/" + scene);
+		ECScene newScene = GameManager.Load<ECScene>("scenes/" + scene);
 		
-		temp.gameObject.SetActive(true);
-		CurrentScene = temp;
+		newScene.gameObject.SetActive(true);
+		CurrentScene = newScene;
 		
 		Singleton<GUIGroup>.Instance.HUD.Show();
 		Singleton<GUIGroup>.Instance.Text.Show();
 		Singleton<GUIGroup>.Instance.HUD.Fomat();
 		
-		temp.transform.SetParent(SceneParent);
+		newScene.transform.SetParent(SceneParent);
 		
 		Singleton<Navigation>.Instance.CurrentScene = scene;
 		Singleton<Navigation>.Instance.CurrentSource = source;
@@ -229,7 +229,7 @@ public class GameController : GameControllerBase
 		Persistence.SetValue(SaveKeys.CurrentSource, source);
 		Persistence.Save();
 		
-		temp.Initialize(true);
+		newScene.Initialize(true);
 		NotificationCenter.Instance.PostNotification(MSG.CHANGE_SCENE, scene);
 	}
 	
@@ -291,11 +291,11 @@ public class GameController : GameControllerBase
 			yield return new WaitForSeconds(0);
 		}
 		
-		ECScene temp = ((GameObject)Instantiate(resReq.asset)).GetComponent<ECScene>();
+		ECScene newScene = ((GameObject)Instantiate(resReq.asset)).GetComponent<ECScene>();
 		
-		CurrentScene = temp;
+		CurrentScene = newScene;
 		
-		temp.transform.SetParent(SceneParent);
+		newScene.transform.SetParent(SceneParent);
 		
 		
 		Singleton<Navigation>.Instance.CurrentScene = scene;
@@ -336,7 +336,7 @@ public class GameController : GameControllerBase
 		Singleton<GUIGroup>.Instance.Text.Show();
 		Singleton<GUIGroup>.Instance.HUD.Fomat();
 		
-		temp.Initialize(false);
+		newScene.Initialize(false);
 		NotificationCenter.Instance.PostNotification(MSG.CHANGE_SCENE, scene);
 		
 		if (fade)
