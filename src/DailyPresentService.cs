@@ -46,15 +46,15 @@ public class DailyPresentService
 		}
 	}
 
-	private void ReceivedWebDate(DateTime DateTime)
+	private void ReceivedWebDate(DateTime date)
 	{
-		string value = Persistence.GetValue (SaveKeys.LastLoginDate, string.Empty);
-		if (value != DateTime.ToString ("yyyy/MM/dd")) {
-			Persistence.SetValue (SaveKeys.LastLoginDate, DateTime.ToString ("yyyy/MM/dd"));
+		string lastLoginDate = Persistence.GetValue (SaveKeys.LastLoginDate, string.Empty);
+		if (lastLoginDate != date.ToString ("yyyy/MM/dd")) {
+			Persistence.SetValue (SaveKeys.LastLoginDate, date.ToString ("yyyy/MM/dd"));
 			// With a max of 7, a counter of 8 restarts at 1, sends a present and is saved as 2; so
 			// does any counter when a day was missed since the saved day. A counter of 0 sends
 			// nothing that day and becomes 1.
-			if (ContinuousMaxDays < ContinuousLoginDays || (value.Length > 0 && value != DateTime.AddDays (-1).ToString ("yyyy/MM/dd")))
+			if (ContinuousMaxDays < ContinuousLoginDays || (lastLoginDate.Length > 0 && lastLoginDate != date.AddDays (-1).ToString ("yyyy/MM/dd")))
 				ContinuousLoginDays = 1;
 
 			if (ContinuousLoginDays > 0) {
