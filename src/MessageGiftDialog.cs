@@ -17,28 +17,28 @@ public class MessageGiftDialog : Panel
 
 	public static MessageGiftDialog Show(string message, DialogButtons button)
 	{
-		MessageGiftDialog MessageDialog = ((GameObject)Instantiate(Resources.Load("MessageGiftDialog"))).GetComponent<MessageGiftDialog>();
-		MessageDialog.OK.SetActive(true);
-		MessageDialog.Yes.SetActive(true);
-		MessageDialog.No.SetActive(true);
+		MessageGiftDialog dialog = ((GameObject)Instantiate(Resources.Load("MessageGiftDialog"))).GetComponent<MessageGiftDialog>();
+		dialog.OK.SetActive(true);
+		dialog.Yes.SetActive(true);
+		dialog.No.SetActive(true);
 
 		if (button == DialogButtons.OK)
 		{
-			MessageDialog.OK.SetActive(true);
-			MessageDialog.Yes.SetActive(false);
-			MessageDialog.No.SetActive(false);
+			dialog.OK.SetActive(true);
+			dialog.Yes.SetActive(false);
+			dialog.No.SetActive(false);
 		}
 		else
 		{
-			MessageDialog.OK.SetActive(false);
+			dialog.OK.SetActive(false);
 		}
 
-		MessageDialog.Message.text = message;
+		dialog.Message.text = message;
 
-		MessageDialog.transform.SetParent(Singleton<GUIGroup>.Instance.DialogParent);
-		MessageDialog.transform.localPosition = Vector3.zero;
+		dialog.transform.SetParent(Singleton<GUIGroup>.Instance.DialogParent);
+		dialog.transform.localPosition = Vector3.zero;
 
-		return MessageDialog;
+		return dialog;
 	}
 	
 	public MessageGiftDialog ShowShared(string message, DialogButtons button)
