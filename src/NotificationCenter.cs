@@ -52,8 +52,7 @@ public class NotificationCenter
             return;
         }
 
-        NotificationObserver obj = new NotificationObserver(name,target, selector);
-        Observers.Add(obj);
+        Observers.Add(new NotificationObserver(name,target, selector));
     }
 
     private bool ObserverExisted(object target, string name)
