@@ -209,7 +209,7 @@ public class GUIGroup : Singleton<GUIGroup>
                 return true;
             }
 
-            return false || IsFadeing;
+            return IsFadeing;
         }
     }
 
@@ -228,7 +228,7 @@ public class GUIGroup : Singleton<GUIGroup>
                 }
             }
 
-            return false || IsFadeing;
+            return IsFadeing;
         }
     }
 
