@@ -350,9 +350,9 @@ public class GUIGroup : Singleton<GUIGroup>
             "ignoretimescale", false));
     }
 
-    void OnAutoFadeOutStart(object callbacko)
+    void OnAutoFadeOutStart(object callback)
     {
-        var t1 = (Action)callbacko;
+        var t1 = (Action)callback;
         if (t1 != null)
         {
             t1();
