@@ -209,7 +209,7 @@ public class GUIGroup : Singleton<GUIGroup>
                 return true;
             }
 
-            return false || IsFadeing;
+            return IsFadeing;
         }
     }
 
@@ -228,7 +228,7 @@ public class GUIGroup : Singleton<GUIGroup>
                 }
             }
 
-            return false || IsFadeing;
+            return IsFadeing;
         }
     }
 
@@ -350,9 +350,9 @@ public class GUIGroup : Singleton<GUIGroup>
             "ignoretimescale", false));
     }
 
-    void OnAutoFadeOutStart(object callbacko)
+    void OnAutoFadeOutStart(object callback)
     {
-        var t1 = (Action)callbacko;
+        var t1 = (Action)callback;
         if (t1 != null)
         {
             t1();

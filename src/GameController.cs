@@ -115,7 +115,7 @@ public class GameController : GameControllerBase
 			{
 				total++;
 				
-				if (FlagManager.Instance.GetFlagStatus(flags[i]) == 2)
+				if (FlagManager.Instance.GetFlagStatus(flags[i]) == EventFlagStatus.Normal)
 				{
 					progress++;
 				}
@@ -141,33 +141,33 @@ public class GameController : GameControllerBase
 		Lock();
 		
 		SceneParent.Clear();
-		((Component)Singleton<DustbinController>.Instance).transform.Clear();
+		Singleton<DustbinController>.Instance.transform.Clear();
 		
 		Debug.Log("Load : scenes/" + scene);
 		
-		ECScene temp = GameManager.Load<ECScene>("scenes/" + scene);
+		ECScene newScene = GameManager.Load<ECScene>("scenes/" + scene);
 		
-		if (temp.Music == null)
+		if (newScene.Music == null)
 		{
 			GameManager.Sound.StopBGM();
 		}
 		else
 		{
 			if (GameManager.Sound.BGMPlayer.clip != null &&
-				GameManager.Sound.BGMPlayer.clip.name != temp.Music.name)
+				GameManager.Sound.BGMPlayer.clip.name != newScene.Music.name)
 			{
 				GameManager.Sound.StopBGM();
 			}
 		}
 		
-		temp.gameObject.SetActive(true);
-		CurrentScene = temp;
+		newScene.gameObject.SetActive(true);
+		CurrentScene = newScene;
 		
 		Singleton<GUIGroup>.Instance.HUD.Show();
 		Singleton<GUIGroup>.Instance.Text.Show();
 		Singleton<GUIGroup>.Instance.HUD.Fomat();
 		
-		temp.transform.SetParent(SceneParent);
+		newScene.transform.SetParent(SceneParent);
 		
 		Singleton<Navigation>.Instance.CurrentScene = scene;
 		Singleton<Navigation>.Instance.CurrentSource = source;
@@ -203,25 +203,25 @@ public class GameController : GameControllerBase
 		Persistence.Save();
 		
 		Singleton<MemoryWarningReciever>.Instance.Collect();
-		temp.Initialize(false);
+		newScene.Initialize(false);
 		
-		NotificationCenter.Instance.PostNotification("CHANGE_SCENE", scene);
+		NotificationCenter.Instance.PostNotification(MSG.CHANGE_SCENE, scene);
 	}
 	
 	public void GoToSceneQuick(string scene, string source)
 	{
 		SceneParent.Clear();
 		
-		ECScene temp = GameManager.Load<ECScene>("scenes/" + scene);
+		ECScene newScene = GameManager.Load<ECScene>("scenes/" + scene);
 		
-		temp.gameObject.SetActive(true);
-		CurrentScene = temp;
+		newScene.gameObject.SetActive(true);
+		CurrentScene = newScene;
 		
 		Singleton<GUIGroup>.Instance.HUD.Show();
 		Singleton<GUIGroup>.Instance.Text.Show();
 		Singleton<GUIGroup>.Instance.HUD.Fomat();
 		
-		temp.transform.SetParent(SceneParent);
+		newScene.transform.SetParent(SceneParent);
 		
 		Singleton<Navigation>.Instance.CurrentScene = scene;
 		Singleton<Navigation>.Instance.CurrentSource = source;
@@ -229,8 +229,8 @@ public class GameController : GameControllerBase
 		Persistence.SetValue(SaveKeys.CurrentSource, source);
 		Persistence.Save();
 		
-		temp.Initialize(true);
-		NotificationCenter.Instance.PostNotification("CHANGE_SCENE", scene);
+		newScene.Initialize(true);
+		NotificationCenter.Instance.PostNotification(MSG.CHANGE_SCENE, scene);
 	}
 	
 	public void GoToScene(string scene, string source)
@@ -291,11 +291,11 @@ public class GameController : GameControllerBase
 			yield return new WaitForSeconds(0);
 		}
 		
-		ECScene temp = ((GameObject)Instantiate(resReq.asset)).GetComponent<ECScene>();
+		ECScene newScene = ((GameObject)Instantiate(resReq.asset)).GetComponent<ECScene>();
 		
-		CurrentScene = temp;
+		CurrentScene = newScene;
 		
-		temp.transform.SetParent(SceneParent);
+		newScene.transform.SetParent(SceneParent);
 		
 		
 		Singleton<Navigation>.Instance.CurrentScene = scene;
@@ -336,8 +336,8 @@ public class GameController : GameControllerBase
 		Singleton<GUIGroup>.Instance.Text.Show();
 		Singleton<GUIGroup>.Instance.HUD.Fomat();
 		
-		temp.Initialize(false);
-		NotificationCenter.Instance.PostNotification("CHANGE_SCENE", scene);
+		newScene.Initialize(false);
+		NotificationCenter.Instance.PostNotification(MSG.CHANGE_SCENE, scene);
 		
 		if (fade)
 		{
@@ -354,6 +354,6 @@ public class GameController : GameControllerBase
 	
 	public void Clear()
 	{
-		((Component)SceneParent).transform.Clear();
+		SceneParent.transform.Clear();
 	}
 }
