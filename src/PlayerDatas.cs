@@ -170,7 +170,7 @@ public class PlayerDatas : RuntimeData
         {
             string markStrID = "love_mark_" + i.ToString("D2");
             int status = FlagManager.Instance.GetFlagStatus(markStrID);
-            if (status == 2 || status == 4)
+            if (status == EventFlagStatus.Normal || status == EventFlagStatus.Hidden)
                 mark++;
         }
         return mark;
