@@ -1081,7 +1081,7 @@ public class StartupPanel : Panel
 				total++;
 				// GetFlagStatus is asked up to three times per flag, once for this test and twice
 				// more for the text below.
-				if (FlagManager.Instance.GetFlagStatus (f) == 2) {
+				if (FlagManager.Instance.GetFlagStatus (f) == EventFlagStatus.Normal) {
 					cleared++;
 				}
 				s += flags [i] + ":" + FlagManager.Instance.GetFlagStatus (f) + "\n";
