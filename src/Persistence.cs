@@ -43,8 +43,7 @@ public sealed class Persistence
     {
         // Enum.Parse here is case-sensitive and throws ArgumentException for a name that is not a
         // SaveKeys member.
-        SaveKeys saveKey = (SaveKeys)System.Enum.Parse(typeof(SaveKeys), key);
-        return saveKey;
+        return (SaveKeys)System.Enum.Parse(typeof(SaveKeys), key);
     }
 
     public static void SetValue(SaveKeys saveKey, object value)
@@ -126,8 +125,7 @@ public sealed class Persistence
         {
             // Reads the stored enum name, or the default's name when absent, and parses it. A name
             // no longer defined in T throws.
-            object value = Enum.Parse(typeof(T), PlayerPrefs.GetString(MakeKey(strKey), defaultValue.ToString()));
-            return (T)value;
+            return (T)Enum.Parse(typeof(T), PlayerPrefs.GetString(MakeKey(strKey), defaultValue.ToString()));
         }
         else
         {
