@@ -247,7 +247,7 @@ public sealed class Persistence
     {
         string datas = PlayerPrefs.GetString(key);
         Debug.Log(datas);
-        string[] strs = datas.Split('\n');
+        string[] lines = datas.Split('\n');
         string[] keys = Enum.GetNames(typeof(SaveKeys));
         // Live SaveKeys entries are deleted first so values missing from the slot do not carry
         // over. A missing slot reads as empty, leaving them cleared and nothing restored.
@@ -257,13 +257,13 @@ public sealed class Persistence
         }
         PlayerPrefs.Save();
 
-        foreach (string item in strs)
+        foreach (string item in lines)
         {
             if (string.IsNullOrEmpty(item))
                 continue;
             string type = item.Substring(0, 1);
             // 获得键名长度
-            int ithKL = 0;
+            int keyLength = 0;
             // Counts characters from index 1 up to the first comma. For iCoins,250 this gives 5,
             // so the key is Coins and the value starts at index 7 as 250; later commas stay in the
             // value.
@@ -271,15 +271,15 @@ public sealed class Persistence
             {
                 if (item[i] != ',')
                 {
-                    ithKL++;
+                    keyLength++;
                 }
                 else
                 {
                     break;
                 }
             }
-            string _key = item.Substring(1, ithKL);
-            string value = item.Substring(ithKL + 2, item.Length - ithKL - 2);
+            string _key = item.Substring(1, keyLength);
+            string value = item.Substring(keyLength + 2, item.Length - keyLength - 2);
             // Lines with any other type letter are only logged. The sLastSaveTime line is restored
             // as a plain string entry.
             if (type == "i")
