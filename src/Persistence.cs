@@ -185,7 +185,7 @@ public sealed class Persistence
         // Packs each present entry as a line of type letter, key, comma and value, for example
         // iCoins,250 or fSpeed,1.5. It uses the same marker probing as Test.
         string[] keys = Enum.GetNames(typeof(SaveKeys));
-        string sharedValue = string.Empty;
+        string slotData = string.Empty;
         foreach (string key in keys)
         {
             if (PlayerPrefs.HasKey(key))
@@ -193,31 +193,31 @@ public sealed class Persistence
                 string str = PlayerPrefs.GetString(key, "TheKey'sValueIsNotString");
                 if ("TheKey'sValueIsNotString" != str)
                 {
-                    sharedValue += "s" + key + "," + str + "\n";
+                    slotData += "s" + key + "," + str + "\n";
                     continue;
                 }
                 int i = PlayerPrefs.GetInt(key, int.MinValue);
                 if (i != int.MinValue)
                 {
-                    sharedValue += "i" + key + "," + i + "\n";
+                    slotData += "i" + key + "," + i + "\n";
                     continue;
                 }
                 float f = PlayerPrefs.GetFloat(key, float.MinValue);
                 if (f != float.MinValue)
                 {
-                    sharedValue += "f" + key + "," + f + "\n";
+                    slotData += "f" + key + "," + f + "\n";
                     continue;
                 }
             }
         }
         // Save Last Save Time.
-        sharedValue += "sLastSaveTime," + lastTime;
+        slotData += "sLastSaveTime," + lastTime;
 
         // The LastSaveTime line has no trailing newline. Writing and flushing here also persists a
         // pool entry added by GenerateSaveDatakey.
-        PlayerPrefs.SetString(saveDataKey, sharedValue);
+        PlayerPrefs.SetString(saveDataKey, slotData);
         PlayerPrefs.Save();
-        Debug.Log(sharedValue);
+        Debug.Log(slotData);
     }
 
     public static string GenerateSaveDatakey()
