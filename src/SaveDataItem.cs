@@ -21,12 +21,12 @@ public class SaveDataItem : MonoBehaviour
 			var records = datas[datas.Length - 1].Split(',');
 			if(records[0] == "sLastSaveTime")
 			{
-				var key2 = "LK_RN_" + records[1].ToUpper();
+				var roomNameKey = "LK_RN_" + records[1].ToUpper();
 				var strings = System.Enum.GetNames(typeof(Strings)).ToList();
-				if(!strings.Contains(key2))
-					key2 += "_SAVE";
+				if(!strings.Contains(roomNameKey))
+					roomNameKey += "_SAVE";
 				
-				this.LastSaveTime.text = Localize.Format(key2) + "\n" + records[2];
+				this.LastSaveTime.text = Localize.Format(roomNameKey) + "\n" + records[2];
 			}
 		}
 		this.IsUsing.SetActive(PlayerPrefs.GetString("CurrentSaveDataKey") == this.SaveKey);
