@@ -57,19 +57,19 @@ public class StartupBackground : ECScene
         yield return new WaitForSeconds(1.0f);
 
         // Get Image List
-        List<string> ts = new List<string>();
+        List<string> otherTextures = new List<string>();
 
         foreach (var t in Texutres)
         {
 
             if (t != Renderer.material.mainTexture.name)
             {
-                ts.Add(t);
+                otherTextures.Add(t);
             }
         }
 
-        if (ts.Count > 0)
-            LoadTexture(ts[Random.Range(0, ts.Count)]);
+        if (otherTextures.Count > 0)
+            LoadTexture(otherTextures[Random.Range(0, otherTextures.Count)]);
 
         Mask.ColorTo(new Color(0, 0, 0, MaskAlpha / 255), 0.5f);
     }
