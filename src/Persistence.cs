@@ -43,8 +43,7 @@ public sealed class Persistence
     {
         // Enum.Parse here is case-sensitive and throws ArgumentException for a name that is not a
         // SaveKeys member.
-        SaveKeys saveKey = (SaveKeys)System.Enum.Parse(typeof(SaveKeys), key);
-        return saveKey;
+        return (SaveKeys)System.Enum.Parse(typeof(SaveKeys), key);
     }
 
     public static void SetValue(SaveKeys saveKey, object value)
@@ -126,8 +125,7 @@ public sealed class Persistence
         {
             // Reads the stored enum name, or the default's name when absent, and parses it. A name
             // no longer defined in T throws.
-            object value = Enum.Parse(typeof(T), PlayerPrefs.GetString(MakeKey(strKey), defaultValue.ToString()));
-            return (T)value;
+            return (T)Enum.Parse(typeof(T), PlayerPrefs.GetString(MakeKey(strKey), defaultValue.ToString()));
         }
         else
         {
@@ -187,7 +185,7 @@ public sealed class Persistence
         // Packs each present entry as a line of type letter, key, comma and value, for example
         // iCoins,250 or fSpeed,1.5. It uses the same marker probing as Test.
         string[] keys = Enum.GetNames(typeof(SaveKeys));
-        string sharedValue = string.Empty;
+        string slotData = string.Empty;
         foreach (string key in keys)
         {
             if (PlayerPrefs.HasKey(key))
@@ -195,31 +193,31 @@ public sealed class Persistence
                 string str = PlayerPrefs.GetString(key, "TheKey'sValueIsNotString");
                 if ("TheKey'sValueIsNotString" != str)
                 {
-                    sharedValue += "s" + key + "," + str + "\n";
+                    slotData += "s" + key + "," + str + "\n";
                     continue;
                 }
                 int i = PlayerPrefs.GetInt(key, int.MinValue);
                 if (i != int.MinValue)
                 {
-                    sharedValue += "i" + key + "," + i + "\n";
+                    slotData += "i" + key + "," + i + "\n";
                     continue;
                 }
                 float f = PlayerPrefs.GetFloat(key, float.MinValue);
                 if (f != float.MinValue)
                 {
-                    sharedValue += "f" + key + "," + f + "\n";
+                    slotData += "f" + key + "," + f + "\n";
                     continue;
                 }
             }
         }
         // Save Last Save Time.
-        sharedValue += "sLastSaveTime," + lastTime;
+        slotData += "sLastSaveTime," + lastTime;
 
         // The LastSaveTime line has no trailing newline. Writing and flushing here also persists a
         // pool entry added by GenerateSaveDatakey.
-        PlayerPrefs.SetString(saveDataKey, sharedValue);
+        PlayerPrefs.SetString(saveDataKey, slotData);
         PlayerPrefs.Save();
-        Debug.Log(sharedValue);
+        Debug.Log(slotData);
     }
 
     public static string GenerateSaveDatakey()
@@ -249,7 +247,7 @@ public sealed class Persistence
     {
         string datas = PlayerPrefs.GetString(key);
         Debug.Log(datas);
-        string[] strs = datas.Split('\n');
+        string[] lines = datas.Split('\n');
         string[] keys = Enum.GetNames(typeof(SaveKeys));
         // Live SaveKeys entries are deleted first so values missing from the slot do not carry
         // over. A missing slot reads as empty, leaving them cleared and nothing restored.
@@ -259,13 +257,13 @@ public sealed class Persistence
         }
         PlayerPrefs.Save();
 
-        foreach (string item in strs)
+        foreach (string item in lines)
         {
             if (string.IsNullOrEmpty(item))
                 continue;
             string type = item.Substring(0, 1);
             // 获得键名长度
-            int ithKL = 0;
+            int keyLength = 0;
             // Counts characters from index 1 up to the first comma. For iCoins,250 this gives 5,
             // so the key is Coins and the value starts at index 7 as 250; later commas stay in the
             // value.
@@ -273,15 +271,15 @@ public sealed class Persistence
             {
                 if (item[i] != ',')
                 {
-                    ithKL++;
+                    keyLength++;
                 }
                 else
                 {
                     break;
                 }
             }
-            string _key = item.Substring(1, ithKL);
-            string value = item.Substring(ithKL + 2, item.Length - ithKL - 2);
+            string _key = item.Substring(1, keyLength);
+            string value = item.Substring(keyLength + 2, item.Length - keyLength - 2);
             // Lines with any other type letter are only logged. The sLastSaveTime line is restored
             // as a plain string entry.
             if (type == "i")
