@@ -94,7 +94,7 @@ public static class Program
     {
         var box2D = target.GetComponent<BoxCollider2D>();
         var box = target.GetComponent<BoxCollider>();
-        Vector3? screen = Through(target, box2D != null ? target.transform.TransformPoint(box2D.offset) : target.transform.TransformPoint(box.center));
+        Vector3? screen = ScreenPoint(target, box2D != null ? target.transform.TransformPoint(box2D.offset) : target.transform.TransformPoint(box.center));
         if (screen == null)
             return false;
         Input.SetMouse(screen.Value, true);
@@ -105,7 +105,7 @@ public static class Program
     }
 
     // The point on the screen of the camera that shows the object: the deepest enabled camera that renders its layer.
-    private static Vector3? Through(GameObject target, Vector3 world)
+    private static Vector3? ScreenPoint(GameObject target, Vector3 world)
     {
         Camera best = null;
         foreach (Camera camera in UnityEngine.Object.FindObjectsOfType<Camera>())
