@@ -96,7 +96,7 @@ public class MixDetailEventData : ECDetailEventData
             if(CurrentItem != null)
             {
                 Vector2 movepos = touchpos - beginTouchPos;
-                Vector2 position = ((Vector2)beginPos + movepos).Clamp((Vector2)LefTop.transform.localPosition,(Vector2)RightBottom.transform.localPosition);
+                Vector2 position = (beginPos + movepos).Clamp(LefTop.transform.localPosition,RightBottom.transform.localPosition);
                 CurrentItem.transform.localPosition = new Vector3(position.x, position.y, CurrentItem.transform.localPosition.z);
             }
         }
