@@ -148,31 +148,31 @@ public class MineDetailEventData : ECDetailEventData
         if (Input.GetMouseButtonDown(0))
         {
             // The click is made relative to the top-left corner of the first tile and divided by
-            // the tile size plus the space; lengthX receives the row from the downward y offset
-            // and lengthY the column, each clamped so clicks outside the grid snap to an edge tile.
+            // the tile size plus the space; row comes from the downward y offset and column from
+            // the x offset, each clamped so clicks outside the grid snap to an edge tile.
             Vector3 point = GameCamera.ScreenToWorldPoint(Input.mousePosition)
                             - StartPoint - transform.position
                             + new Vector3(Size.x / 2f, Size.y / -2f);
-            int lengthX = Mathf.Clamp((int)(point.y / -(Size.y + Space)), 0, stageData.GridY - 1);
-            int lengthY = Mathf.Clamp((int)(point.x / (Size.x + Space)), 0, stageData.GridX - 1);
+            int row = Mathf.Clamp((int)(point.y / -(Size.y + Space)), 0, stageData.GridY - 1);
+            int column = Mathf.Clamp((int)(point.x / (Size.x + Space)), 0, stageData.GridX - 1);
 
-            if (Path.Contains(Items[lengthX, lengthY]))
+            if (Path.Contains(Items[row, column]))
             {
-                RemovePath(Items[lengthX, lengthY]);
+                RemovePath(Items[row, column]);
                 return;
             }
 
-            if (Items[lengthX, lengthY].Type == ItemTypes.Mine)
+            if (Items[row, column].Type == ItemTypes.Mine)
             {
-                RemovePath(Items[lengthX, lengthY]);
+                RemovePath(Items[row, column]);
             }
 
             StartItem = null;
             // Only a Land tile can start a path; any other tile leaves StartItem null, so the drag
             // branch stays off until the next press.
-            if (Items[lengthX, lengthY].Type == ItemTypes.Land)
+            if (Items[row, column].Type == ItemTypes.Land)
             {
-                CurrentItem = StartItem = Items[lengthX, lengthY];
+                CurrentItem = StartItem = Items[row, column];
                 Path.Clear();
                 Path.Add(CurrentItem);
             }
@@ -184,14 +184,14 @@ public class MineDetailEventData : ECDetailEventData
             Vector3 point = GameCamera.ScreenToWorldPoint(Input.mousePosition)
                             - StartPoint - transform.position
                             + new Vector3(Size.x / 2f, Size.y / -2f);
-            int lengthX = Mathf.Clamp((int)(point.y / -(Size.y + Space)), 0, stageData.GridY - 1);
-            int lengthY = Mathf.Clamp((int)(point.x / (Size.x + Space)), 0, stageData.GridX - 1);
+            int row = Mathf.Clamp((int)(point.y / -(Size.y + Space)), 0, stageData.GridY - 1);
+            int column = Mathf.Clamp((int)(point.x / (Size.x + Space)), 0, stageData.GridX - 1);
 
             print(point);
-            Debug.Log(lengthY);
-            Debug.Log(lengthX);
+            Debug.Log(column);
+            Debug.Log(row);
 
-            MineItem item = Items[lengthX, lengthY];
+            MineItem item = Items[row, column];
             // The tile must share a row or column with CurrentItem and be exactly one step away,
             // so diagonal steps and jumps over a tile in one frame leave the path unchanged.
             if (CurrentItem.X + 1 == item.X && CurrentItem.Y == item.Y ||
