@@ -145,11 +145,11 @@ public class MapObject : MonoBehaviour
                         // For example, spreading the fingers from 100 to 160 gives 60/300 = 0.2,
                         // so size is scale + 0.2, and the Lerp at 0.5 applies only half, giving
                         // scale + 0.1.
-                        float newDist = (lastDist - backDist) / m_PinchSmooth;
+                        float scaleChange = (lastDist - backDist) / m_PinchSmooth;
 
-                        if (newDist != 0.0f)
+                        if (scaleChange != 0.0f)
                         {
-                            float size = transform.localScale.x + (newDist);
+                            float size = transform.localScale.x + (scaleChange);
                             float scale = Mathf.Lerp(transform.localScale.x, size, 0.5f);
 
                             transform.localScale = new Vector3(scale, scale, 1.0f);
