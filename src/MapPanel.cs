@@ -126,11 +126,11 @@ public class MapPanel : Panel
             button.SetSprite(button.CurrentSprite.name.Substring(0, button.CurrentSprite.name.Length -1) + 
             (CurrentFloor == i ? "o" : "d"));
         }
-        foreach (var MapObject in MapObjects)
+        foreach (var mapObject in MapObjects)
         {
-            MapObject.transform.localPosition = Vector3.zero;
-            MapObject.transform.localScale = new Vector3(0.5f, 0.5f, 1f);
-            MapObject.SetActive(false);
+            mapObject.transform.localPosition = Vector3.zero;
+            mapObject.transform.localScale = new Vector3(0.5f, 0.5f, 1f);
+            mapObject.SetActive(false);
         }
         MapObjects[CurrentFloor].SetActive(true);
         MapObjects[Singleton<Navigation>.Instance.CurrentFloor].transform.localScale = new Vector3(0.8f, 0.8f, 1f);
