@@ -160,8 +160,8 @@ public class TetrisDetailEventData : ECDetailEventData
 
             if (CurrentTetrisItem != null)
             {
-                var x = p - beginTouchPos;
-                var v = new Vector2(beginPos.x + x.x, beginPos.y + x.y).Clamp(LefTop.transform.localPosition, RightBottom.transform.localPosition);
+                var delta = p - beginTouchPos;
+                var v = new Vector2(beginPos.x + delta.x, beginPos.y + delta.y).Clamp(LefTop.transform.localPosition, RightBottom.transform.localPosition);
                 var offsetP = new Vector3(v.x, v.y, CurrentTetrisItem.transform.localPosition.z);
                 CurrentTetrisItem.transform.localPosition = offsetP;
             }
