@@ -58,17 +58,17 @@ public class TetrisItem : MonoBehaviour
         }
     }
 
-    public static int[,] Rotate(int[,] b)
+    public static int[,] Rotate(int[,] source)
     {
-        var a = new int[3, 3];
+        var result = new int[3, 3];
         for (var i = 0; i < 3; i++)
         {
             for (var j = 0; j < 3; j++)
             {
-                a[i, j] = b[3 - j - 1, i];
+                result[i, j] = source[3 - j - 1, i];
             }
         }
 
-        return a;
+        return result;
     }
 }
