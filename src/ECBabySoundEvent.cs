@@ -82,7 +82,7 @@ public class ECBabySoundEvent : ECEvent
 
     private void OnEnable()
 	{
-		if(FlagManager.Instance.GetFlagStatus(Flag) == 1 && 
+		if(FlagManager.Instance.GetFlagStatus(Flag) == EventFlagStatus.First && 
 			!BabySound.isPlaying &&
 			PlayerDatas.Instance.IsEnableSound)
 		{
@@ -93,7 +93,7 @@ public class ECBabySoundEvent : ECEvent
     public override void OnFlagChanged(object flagName)
     {
         base.OnFlagChanged(flagName);
-        if(FlagManager.Instance.GetFlagStatus(Flag) == 1 && 
+        if(FlagManager.Instance.GetFlagStatus(Flag) == EventFlagStatus.First && 
 			!BabySound.isPlaying &&
 			gameObject.activeInHierarchy &&
 			PlayerDatas.Instance.IsEnableSound)

@@ -18,11 +18,11 @@ public class ECCheckArtroomPicture : ECEvent {
         base.OnFlagChanged (flagName);
 
 		if(Initialized &&
-			FlagManager.Instance.GetFlagStatus(Flag) == 1 &&
-			FlagManager.Instance.GetFlagStatus(ECEventFlags.artroom_picture_red) == 4 &&
-			FlagManager.Instance.GetFlagStatus(ECEventFlags.artroom_picture_yellow) == 4 &&
-			FlagManager.Instance.GetFlagStatus(ECEventFlags.artroom_picture_blue) == 4 &&
-			FlagManager.Instance.GetFlagStatus(ECEventFlags.artroom_picture_white) == 4 &&
+			FlagManager.Instance.GetFlagStatus(Flag) == EventFlagStatus.First &&
+			FlagManager.Instance.GetFlagStatus(ECEventFlags.artroom_picture_red) == EventFlagStatus.Hidden &&
+			FlagManager.Instance.GetFlagStatus(ECEventFlags.artroom_picture_yellow) == EventFlagStatus.Hidden &&
+			FlagManager.Instance.GetFlagStatus(ECEventFlags.artroom_picture_blue) == EventFlagStatus.Hidden &&
+			FlagManager.Instance.GetFlagStatus(ECEventFlags.artroom_picture_white) == EventFlagStatus.Hidden &&
 			!Excuting)
 		{
 			Excuting = true;
@@ -50,8 +50,8 @@ public class ECCheckArtroomPicture : ECEvent {
 		Sprite.ColorTo(new Color(1,1,1,0),2);
 		
 		yield return new WaitForSeconds(3);
-		FlagManager.Instance.SetFlagStatus(ECEventFlags.artroom_naomidiary,1);
-		FlagManager.Instance.SetFlagStatus(Flag,4,true,true);
+		FlagManager.Instance.SetFlagStatus(ECEventFlags.artroom_naomidiary,EventFlagStatus.First);
+		FlagManager.Instance.SetFlagStatus(Flag,EventFlagStatus.Hidden,true,true);
 		
 		GameController.Instance.UnLock();
 	}

@@ -8,7 +8,7 @@ public class ECCheckArtroomScrap : ECEvent {
 	protected override void FrameUpdate ()
 	{
 		if(!Excuting &&
-			FlagManager.Instance.GetFlagStatus(Flag) == 1 &&
+			FlagManager.Instance.GetFlagStatus(Flag) == EventFlagStatus.First &&
 			!Singleton<GUIGroup>.Instance.IsSubShowed)
 		{
 			Excuting = true;
@@ -24,16 +24,16 @@ public class ECCheckArtroomScrap : ECEvent {
 		NotificationCenter.Instance.PostNotification("MSG_TEXT_EVENT",Strings.LK_ARTROOM_NAOMI_1.ToString());
 		
 		yield return new WaitForSeconds(3);
-		FlagManager.Instance.SetFlagStatus(ECEventFlags.baby_sound,1);
-		FlagManager.Instance.SetFlagStatus(ECEventFlags.toilet_blood_door,1);
-		FlagManager.Instance.SetFlagStatus(ECEventFlags.toilet_blood_toilet,1,true);
+		FlagManager.Instance.SetFlagStatus(ECEventFlags.baby_sound,EventFlagStatus.First);
+		FlagManager.Instance.SetFlagStatus(ECEventFlags.toilet_blood_door,EventFlagStatus.First);
+		FlagManager.Instance.SetFlagStatus(ECEventFlags.toilet_blood_toilet,EventFlagStatus.First,true);
 		
 		yield return new WaitForSeconds(2);
 		NotificationCenter.Instance.PostNotification("MSG_TEXT_EVENT",Strings.LK_ARTROOM_NAOMI_2.ToString());
 		
 		yield return new WaitForSeconds(3);
-		FlagManager.Instance.SetFlagStatus(ECEventFlags.hint_10,2);
-		FlagManager.Instance.SetFlagStatus(Flag,4,true,true);
+		FlagManager.Instance.SetFlagStatus(ECEventFlags.hint_10,EventFlagStatus.Normal);
+		FlagManager.Instance.SetFlagStatus(Flag,EventFlagStatus.Hidden,true,true);
 		GameController.Instance.UnLock();
 	}
 }

@@ -10,7 +10,7 @@ public class ECCheckEntrancePhoto : ECEvent {
 	protected override void FrameUpdate ()
 	{
 		if(!Excuting &&
-			FlagManager.Instance.GetFlagStatus(Flag) == 1 &&
+			FlagManager.Instance.GetFlagStatus(Flag) == EventFlagStatus.First &&
 			!Singleton<GUIGroup>.Instance.IsSubShowed)
 		{
 			Excuting = true;
@@ -41,8 +41,8 @@ public class ECCheckEntrancePhoto : ECEvent {
 		Sprite.ColorTo(new Color(1,1,1,0),2);
 		
 		yield return new WaitForSeconds(2);
-		FlagManager.Instance.SetFlagStatus(ECEventFlags.ohno_phone,1);
-		FlagManager.Instance.SetFlagStatus(Flag,4,true,true);
+		FlagManager.Instance.SetFlagStatus(ECEventFlags.ohno_phone,EventFlagStatus.First);
+		FlagManager.Instance.SetFlagStatus(Flag,EventFlagStatus.Hidden,true,true);
 		GameController.Instance.UnLock();
 	}
 }

@@ -10,7 +10,7 @@ public class ECCheckPhotoEvent : ECEvent {
 
 	protected override void FrameUpdate ()
 	{
-		if(!Excuting && FlagManager.Instance.GetFlagStatus(Flag) == 1 && !GUIGroup.Instance.IsSubShowed)
+		if(!Excuting && FlagManager.Instance.GetFlagStatus(Flag) == EventFlagStatus.First && !GUIGroup.Instance.IsSubShowed)
 		{
 			Excuting = true;
 			StartCoroutine(EventCoroutine());
@@ -23,7 +23,7 @@ public class ECCheckPhotoEvent : ECEvent {
 		yield return new WaitForSeconds(1.0f);
 
 		int flagStatus = FlagManager.Instance.GetFlagStatus(ECEventFlags.LK_SCRAP_ONOPHOTO);
-		if(flagStatus != 0)
+		if(flagStatus != EventFlagStatus.Initlize)
 		{
 			NotificationCenter.Instance.PostNotification("MSG_TEXT_EVENT",Strings.LK_PHOTOROOM2_PHTO_OHNO_1.ToString());
 			yield return new WaitForSeconds (4.0f);
@@ -43,8 +43,8 @@ public class ECCheckPhotoEvent : ECEvent {
 			NotificationCenter.Instance.PostNotification("MSG_TEXT_EVENT",Strings.LK_PHOTOROOM2_PHTO_OTOISHI_2.ToString());
 			yield return new WaitForSeconds (4.0f);
 			GameController.Instance.UnLock();
-			FlagManager.Instance.SetFlagStatus(ECEventFlags.b1_door_not_looked_photo,4);
-			FlagManager.Instance.SetFlagStatus(ECEventFlags.b1_door_looked_photo,1, true, true);
+			FlagManager.Instance.SetFlagStatus(ECEventFlags.b1_door_not_looked_photo,EventFlagStatus.Hidden);
+			FlagManager.Instance.SetFlagStatus(ECEventFlags.b1_door_looked_photo,EventFlagStatus.First, true, true);
 		}
 		else
 		{

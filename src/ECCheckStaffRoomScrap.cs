@@ -13,7 +13,7 @@ public class ECCheckStaffRoomScrap : ECEvent {
 	
 	protected override void FrameUpdate ()
 	{
-		if(!Excuting && FlagManager.Instance.GetFlagStatus(Flag) == 1 && !GUIGroup.Instance.IsSubShowed)
+		if(!Excuting && FlagManager.Instance.GetFlagStatus(Flag) == EventFlagStatus.First && !GUIGroup.Instance.IsSubShowed)
 		{
 			Excuting = true;
 			StartCoroutine(EventCoroutine());
@@ -28,7 +28,7 @@ public class ECCheckStaffRoomScrap : ECEvent {
 		
 		NotificationCenter.Instance.PostNotification("MSG_TEXT_EVENT",Strings.LK_STAFFROOM_INGASHI2.ToString());
 		yield return new WaitForSeconds (4.0f);
-		FlagManager.Instance.SetFlagStatus(Flag,4, true, true);	
+		FlagManager.Instance.SetFlagStatus(Flag,EventFlagStatus.Hidden, true, true);	
 		GameController.Instance.UnLock();
 	}
 }

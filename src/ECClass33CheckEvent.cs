@@ -10,7 +10,7 @@ public class ECClass33CheckEvent : ECEvent {
 	{
 		base.OnFlagChanged (flagName);
 
-		if(FlagManager.Instance.GetFlagStatus(Flag) == 1 && !Executing)
+		if(FlagManager.Instance.GetFlagStatus(Flag) == EventFlagStatus.First && !Executing)
 		{
 			Executing = true;
 			StartCoroutine(StartEvent());
@@ -36,7 +36,7 @@ public class ECClass33CheckEvent : ECEvent {
 		yield return new WaitForSeconds(2.0f);
 		Sprite.ColorTo(new Color(1,1,1,0),2.0f);
 		yield return new WaitForSeconds(2.0f);
-		FlagManager.Instance.SetFlagStatus(Flag, 4, true, true);
+		FlagManager.Instance.SetFlagStatus(Flag, EventFlagStatus.Hidden, true, true);
 		GameController.Instance.UnLock();
 		yield break;
 	}

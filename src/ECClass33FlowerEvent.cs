@@ -15,7 +15,7 @@ public class ECClass33FlowerEvent : ECTouchEvent {
 
 	public override bool OnTouch ()
 	{
-		if(!Executing && FlagManager.Instance.GetFlagStatus(Flag) == 1)
+		if(!Executing && FlagManager.Instance.GetFlagStatus(Flag) == EventFlagStatus.First)
 		{
 			if(Sound != null)
 			{
@@ -39,8 +39,8 @@ public class ECClass33FlowerEvent : ECTouchEvent {
 		Misa.ColorTo(new Color(1,1,1,0), 2.0f);
 		yield return new WaitForSeconds(2.0f);
 		Misa.gameObject.SetActive(false);
-		FlagManager.Instance.SetFlagStatus(ECEventFlags.class2f33r_calender, 1);
-		FlagManager.Instance.SetFlagStatus(Flag,2, true, true);
+		FlagManager.Instance.SetFlagStatus(ECEventFlags.class2f33r_calender, EventFlagStatus.First);
+		FlagManager.Instance.SetFlagStatus(Flag,EventFlagStatus.Normal, true, true);
 		GameController.Instance.UnLock();
 		yield break;
 	}

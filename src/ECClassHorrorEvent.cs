@@ -14,7 +14,7 @@ public class ECClassHorrorEvent : ECTouchEvent {
 		base.Startup ();
 		// 最初は完全に消す。
 		Sprite.color = new Color(1,1,1,0);
-		if(FlagManager.Instance.GetFlagStatus(Flag) == 1)
+		if(FlagManager.Instance.GetFlagStatus(Flag) == EventFlagStatus.First)
 		{
 			GameManager.Sound.PlayLoopSE(Sounds.se_ghost_appearance);
 		}
@@ -44,7 +44,7 @@ public class ECClassHorrorEvent : ECTouchEvent {
 		GameManager.Sound.StopLoopSE(3);
 		yield return new WaitForSeconds(3.0f);
 		GameController.Instance.UnLock();
-		FlagManager.Instance.SetFlagStatus(Flag, 4, true, true);
+		FlagManager.Instance.SetFlagStatus(Flag, EventFlagStatus.Hidden, true, true);
 		yield break;
 	}
 

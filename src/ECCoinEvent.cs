@@ -31,7 +31,7 @@ public class ECCoinEvent : ECTouchEvent
 		key += "_get";
 		Persistence.SetValue(Persistence.ConvertKey(key), true);
 
-		FlagManager.Instance.SetFlagStatus ("clear_" + Flag, 2);
+		FlagManager.Instance.SetFlagStatus ("clear_" + Flag, EventFlagStatus.Normal);
 		Persistence.Save ();
 
 		Destroy (this.gameObject);

@@ -427,7 +427,7 @@ public class ECCorridorScene : ECScene
         {
             var flagStatus = FlagManager.Instance.GetFlagStatus(ECEventFlags.LK_SCRAP_ONOPHOTO);
 
-            if (flagStatus != 0 && 
+            if (flagStatus != EventFlagStatus.Initlize && 
                 Singleton<ItemManager>.Instance.ContainsItem("item_block_1") &&
                 Singleton<ItemManager>.Instance.ContainsItem("item_block_2") &&
                 Singleton<ItemManager>.Instance.ContainsItem("item_block_3") &&

@@ -81,7 +81,7 @@ public class ECEndingOtoishi : ECEvent
         Singleton<GUIGroup>.Instance.HUD.Fomat();
         Singleton<GUIGroup>.Instance.HUD.gameObject.SetActive(true);
 
-        FlagManager.Instance.SetFlagStatus(ECEventFlags.b1_start, 4, true, true);
+        FlagManager.Instance.SetFlagStatus(ECEventFlags.b1_start, EventFlagStatus.Hidden, true, true);
     }
 
     private IEnumerator EventCoroutine()
@@ -133,8 +133,8 @@ public class ECEndingOtoishi : ECEvent
         SetLightOn(lc, false);
         GameController.Instance.LockEvent();
 
-        FlagManager.Instance.SetFlagStatus(ECEventFlags.b1_blood, 1);
-        FlagManager.Instance.SetFlagStatus(ECEventFlags.b1_item_block_5, 1, true);
+        FlagManager.Instance.SetFlagStatus(ECEventFlags.b1_blood, EventFlagStatus.First);
+        FlagManager.Instance.SetFlagStatus(ECEventFlags.b1_item_block_5, EventFlagStatus.First, true);
 
         var flashCount = UnityEngine.Random.Range(5, 10);
 
@@ -157,7 +157,7 @@ public class ECEndingOtoishi : ECEvent
         Singleton<GUIGroup>.Instance.HUD.Fomat();
         Singleton<GUIGroup>.Instance.HUD.gameObject.SetActive(true);
 
-        FlagManager.Instance.SetFlagStatus(ECEventFlags.b1_start, 4, true, true);
+        FlagManager.Instance.SetFlagStatus(ECEventFlags.b1_start, EventFlagStatus.Hidden, true, true);
     }
 
     private void SetLightOn(LightController lc, bool on)

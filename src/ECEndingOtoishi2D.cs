@@ -52,7 +52,7 @@ public class ECEndingOtoishi2D : ECEvent
 		NotificationCenter.Instance.PostNotification("MSG_TEXT_EVENT", Strings.LK_B1_END_A_04);
 		GameController.Instance.UnLock();
 		GameController.Instance.UnLockEvent();
-		while (FlagManager.Instance.GetFlagStatus(ECEventFlags.b1_scrap_otodead) != 4)
+		while (FlagManager.Instance.GetFlagStatus(ECEventFlags.b1_scrap_otodead) != EventFlagStatus.Hidden)
 		{
 			yield return new WaitForSeconds(1f);
 		}

@@ -72,24 +72,24 @@ public class ECEvent : MonoBehaviour
 		}
         
 		int flagStatus = FlagManager.Instance.GetFlagStatus(Flag);
-		if (flagStatus == 0)
+		if (flagStatus == EventFlagStatus.Initlize)
 		{
 			bool opened = true;
 			for (int i = 0; i < NeedFlags.Count; i++)
 			{
 				int status = FlagManager.Instance.GetFlagStatus(NeedFlags[i]);
-				opened &= status == 2 || status == 4;
+				opened &= status == EventFlagStatus.Normal || status == EventFlagStatus.Hidden;
 			}
 			
 			// An empty NeedFlags list never raises the flag, even though opened stays true.
 			if (opened && NeedFlags.Count > 0)
 			{
-				FlagManager.Instance.SetFlagStatus(Flag, 1, true);
+				FlagManager.Instance.SetFlagStatus(Flag, EventFlagStatus.First, true);
 			}
 		}
 		
 		flagStatus = FlagManager.Instance.GetFlagStatus(Flag);
-		if (flagStatus == 0 || flagStatus == 4)
+		if (flagStatus == EventFlagStatus.Initlize || flagStatus == EventFlagStatus.Hidden)
 		{
 			gameObject.SetActive(false);
 		}

@@ -7,7 +7,7 @@ public class ECFloor1OhnoScrapt : ECScrapEvent
 {
 	public override bool OnTouch()
 	{
-		if (FlagManager.Instance.GetFlagStatus(this.Flag) != 4)
+		if (FlagManager.Instance.GetFlagStatus(this.Flag) != EventFlagStatus.Hidden)
 		{
 			if (this.Sound != null)
 			{
@@ -46,9 +46,9 @@ public class ECFloor1OhnoScrapt : ECScrapEvent
 		GameController.Instance.Lock();
 		NotificationCenter.Instance.PostNotification("MSG_TEXT_EVENT", Strings.LK_CORRIDOR_OTO_SAEKO);
 		yield return new WaitForSeconds(3f);
-		FlagManager.Instance.SetFlagStatus(ECEventFlags.hint_04, 2);
-		FlagManager.Instance.SetFlagStatus(ECEventFlags.LK_SCRAP_ONOMEMO_SAEKO, 1);
-		FlagManager.Instance.SetFlagStatus(this.Flag, 4, true, true);
+		FlagManager.Instance.SetFlagStatus(ECEventFlags.hint_04, EventFlagStatus.Normal);
+		FlagManager.Instance.SetFlagStatus(ECEventFlags.LK_SCRAP_ONOMEMO_SAEKO, EventFlagStatus.First);
+		FlagManager.Instance.SetFlagStatus(this.Flag, EventFlagStatus.Hidden, true, true);
 		GameController.Instance.UnLock();
 		yield break;
 	}

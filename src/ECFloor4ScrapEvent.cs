@@ -7,7 +7,7 @@ public class ECFloor4ScrapEvent : ECScrapEvent
 {
 	public override bool OnTouch()
 	{
-		if (FlagManager.Instance.GetFlagStatus(this.Flag) != 4)
+		if (FlagManager.Instance.GetFlagStatus(this.Flag) != EventFlagStatus.Hidden)
 		{
 			if (this.Sound != null)
 			{
@@ -51,9 +51,9 @@ public class ECFloor4ScrapEvent : ECScrapEvent
 		yield return new WaitForSeconds(5f);
 		NotificationCenter.Instance.PostNotification("MSG_TEXT_EVENT", Strings.LK_EVENTTEXT_OP12.ToString());
 		yield return new WaitForSeconds(3f);
-		FlagManager.Instance.SetFlagStatus(this.Flag, 4);
-		FlagManager.Instance.SetFlagStatus(ECEventFlags.floor4_ghost_generator, 1);
-		FlagManager.Instance.SetFlagStatus(this.ScrapFlag, 1, true, true);
+		FlagManager.Instance.SetFlagStatus(this.Flag, EventFlagStatus.Hidden);
+		FlagManager.Instance.SetFlagStatus(ECEventFlags.floor4_ghost_generator, EventFlagStatus.First);
+		FlagManager.Instance.SetFlagStatus(this.ScrapFlag, EventFlagStatus.First, true, true);
 		GameController.Instance.UnLock();
 		Singleton<GUIGroup>.Instance.HUD.ShowMapTutorial();
 		yield break;

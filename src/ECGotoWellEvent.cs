@@ -15,7 +15,7 @@ public class ECGotoWellEvent : ECGotoEvent
 		Singleton<GUIGroup>.Instance.Fade(delegate
 		{
 			int flagStatus = FlagManager.Instance.GetFlagStatus(ECEventFlags.LK_SCRAP_ONOPHOTO);
-			if (flagStatus == 0)
+			if (flagStatus == EventFlagStatus.Initlize)
 			{
 				GameController.Instance.LoadScene("well", this.Source);
 			}

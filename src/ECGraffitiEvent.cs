@@ -68,7 +68,7 @@ public class ECGraffitiEvent : ECTouchEvent
 		
 		if (Alpha <= 0f)
 		{
-			FlagManager.Instance.SetFlagStatus(Flag, 4, true, true);
+			FlagManager.Instance.SetFlagStatus(Flag, EventFlagStatus.Hidden, true, true);
         }
 		
 		return true;

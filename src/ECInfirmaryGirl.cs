@@ -84,13 +84,13 @@ public class ECInfirmaryGirl : ECEvent
 			0.5f
 		}));
 		yield return new WaitForSeconds(0.5f);
-		FlagManager.Instance.SetFlagStatus(ECEventFlags.infirmary_block_3, 1, true);
+		FlagManager.Instance.SetFlagStatus(ECEventFlags.infirmary_block_3, EventFlagStatus.First, true);
 		yield return new WaitForSeconds(1f);
 		ObjectExtends.ColorTo(this.SpriteEye, new Color(1f, 1f, 1f, 0f), 1f);
 		yield return new WaitForSeconds(1f);
 		yield return new WaitForSeconds(3f);
 		GameController.Instance.UnLock();
-		FlagManager.Instance.SetFlagStatus(this.Flag, 4, true, true);
+		FlagManager.Instance.SetFlagStatus(this.Flag, EventFlagStatus.Hidden, true, true);
 		Singleton<GUIGroup>.Instance.HUD.gameObject.SetActive(true);
 		GameController.Instance.UnLockEvent();
 		yield break;

@@ -37,7 +37,7 @@ public class ECItemEvent : ECTouchEvent
 			GameManager.Sound.PlaySE(Sound.name);
 		}
 
-		FlagManager.Instance.SetFlagStatus(Flag, 4, true, true);
+		FlagManager.Instance.SetFlagStatus(Flag, EventFlagStatus.Hidden, true, true);
 		NotificationCenter.Instance.PostNotification("MSG_GET_ITEM", ItemID);
 		return true;
 	}

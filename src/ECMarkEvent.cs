@@ -15,14 +15,14 @@ public class ECMarkEvent : ECTouchEvent
             return false;
         }
 
-		if (FlagManager.Instance.GetFlagStatus(Flag) != 2)
+		if (FlagManager.Instance.GetFlagStatus(Flag) != EventFlagStatus.Normal)
 		{
 			if(Sound != null)
 			{
 				GameManager.Sound.PlaySE(Sound.name.ToString());
 			}
 
-			FlagManager.Instance.SetFlagStatus(Flag, 2, true, true);
+			FlagManager.Instance.SetFlagStatus(Flag, EventFlagStatus.Normal, true, true);
 			NotificationCenter.Instance.PostNotification("MSG_GET_MARK", Type);
 			return true;
 		}

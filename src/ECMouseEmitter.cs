@@ -19,7 +19,7 @@ public class ECMouseEmitter : HorrorProduction
 		{
 			this.Executing = true;
 			int flagStatus = FlagManager.Instance.GetFlagStatus(ECEventFlags.LK_SCRAP_ONOPHOTO);
-			if (flagStatus != 0)
+			if (flagStatus != EventFlagStatus.Initlize)
 			{
 				base.StartCoroutine(this.EmitCoroutine());
 			}

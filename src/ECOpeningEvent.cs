@@ -141,9 +141,9 @@ public class ECOpeningEvent : ECEvent {
 		NotificationCenter.Instance.PostNotification ("MSG_TEXT_EVENT", Strings.LK_EVENTTEXT_OP9.ToString());
 		GameController.Instance.UnLock ();
 		Singleton<Navigation>.Instance.Save ();
-		FlagManager.Instance.SetFlagStatus (ECEventFlags.floor4_news, 1);
-		FlagManager.Instance.SetFlagStatus (ECEventFlags.floor4_item_block1, 1);
-		FlagManager.Instance.SetFlagStatus (Flag, 4, true, true);
+		FlagManager.Instance.SetFlagStatus (ECEventFlags.floor4_news, EventFlagStatus.First);
+		FlagManager.Instance.SetFlagStatus (ECEventFlags.floor4_item_block1, EventFlagStatus.First);
+		FlagManager.Instance.SetFlagStatus (Flag, EventFlagStatus.Hidden, true, true);
 
 		var buttons = Singleton<GUIGroup>.Instance.HUD.ControllerButton.GetComponentsInChildren<Button>(); 
 		foreach (var button in buttons) {

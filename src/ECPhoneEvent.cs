@@ -23,7 +23,7 @@ public class ECPhoneEvent : ECEvent {
                 GameController.Instance.IsLockUI ||
                 Singleton<GUIGroup>.Instance.DialogParent.childCount > 0 ||
                 Singleton<GUIGroup>.Instance.HUD.gameObject.activeInHierarchy == false ||
-                FlagManager.Instance.GetFlagStatus(ECEventFlags.entrance_ohno) != 4)
+                FlagManager.Instance.GetFlagStatus(ECEventFlags.entrance_ohno) != EventFlagStatus.Hidden)
 				return;
 				
 			CallTime = Random.Range(600,1200);

@@ -6,7 +6,7 @@ public class ECPhotoDoorEvent : ECTouchEvent {
     {
 
         if (Flag == string.Empty) return false;
-        if (FlagManager.Instance.GetFlagStatus(Flag) != 4)
+        if (FlagManager.Instance.GetFlagStatus(Flag) != EventFlagStatus.Hidden)
 		{
 	        if (NeedItem != string.Empty && Singleton<ItemManager>.Instance.CurrentItem != NeedItem)
 	        {
@@ -17,8 +17,8 @@ public class ECPhotoDoorEvent : ECTouchEvent {
 	
 			if (OverItem) Singleton<ItemManager>.Instance.Remove(NeedItem);
 			if (Sound != null) GameManager.Sound.PlaySE(Sound.name.ToString());
-			FlagManager.Instance.SetFlagStatus(ECEventFlags.photoroom_open, 1);
-            FlagManager.Instance.SetFlagStatus(Flag, 4, true, true);
+			FlagManager.Instance.SetFlagStatus(ECEventFlags.photoroom_open, EventFlagStatus.First);
+            FlagManager.Instance.SetFlagStatus(Flag, EventFlagStatus.Hidden, true, true);
 		}
 
         return true;

@@ -8,7 +8,7 @@ public class ECPhotoRoomEvent : ECEvent {
 
     protected override void FrameUpdate()
     {
-        if (!Excuting && FlagManager.Instance.GetFlagStatus(Flag) == 1 )
+        if (!Excuting && FlagManager.Instance.GetFlagStatus(Flag) == EventFlagStatus.First )
         {
             if (!Singleton<GUIGroup>.Instance.IsSubShowed)
             {
@@ -35,8 +35,8 @@ public class ECPhotoRoomEvent : ECEvent {
         Sprite.ColorTo(new Color(1f, 1f, 1f, 0f), 2f);
 
         yield return new WaitForSeconds(2f);
-        FlagManager.Instance.SetFlagStatus(ECEventFlags.toilet_item_block4, 1);
-        FlagManager.Instance.SetFlagStatus(Flag, 4, true, true);
+        FlagManager.Instance.SetFlagStatus(ECEventFlags.toilet_item_block4, EventFlagStatus.First);
+        FlagManager.Instance.SetFlagStatus(Flag, EventFlagStatus.Hidden, true, true);
         GameController.Instance.UnLock();
     }
 }

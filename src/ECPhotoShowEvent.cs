@@ -63,8 +63,8 @@ public class ECPhotoShowEvent : ECTouchEvent {
         if (Persistence.GetValue<bool>(SaveKeys.photo_showed) == true)
         {
             NotificationCenter.Instance.PostNotification("MSG_GET_SCRAP", "LK_SCRAP_PHOTOROOM_KILLPHOTO");
-            FlagManager.Instance.SetFlagStatus(ECEventFlags.LK_SCRAP_PHOTOROOM_KILLPHOTO, 1, true);
-			FlagManager.Instance.SetFlagStatus(ECEventFlags.check_photo ,1,true);
+            FlagManager.Instance.SetFlagStatus(ECEventFlags.LK_SCRAP_PHOTOROOM_KILLPHOTO, EventFlagStatus.First, true);
+			FlagManager.Instance.SetFlagStatus(ECEventFlags.check_photo ,EventFlagStatus.First,true);
             Persistence.SetValue(SaveKeys.geted_killphoto, true);
 			Persistence.Save();
             Singleton<GUIGroup>.Instance.Detail.Hide();
@@ -73,8 +73,8 @@ public class ECPhotoShowEvent : ECTouchEvent {
 		else if (Persistence.GetValue<bool>(SaveKeys.photo_showed2) == true)
 		{
 			NotificationCenter.Instance.PostNotification("MSG_GET_SCRAP", "LK_SCRAP_ONOPHOTO");
-			FlagManager.Instance.SetFlagStatus(ECEventFlags.LK_SCRAP_ONOPHOTO, 1, true);
-			FlagManager.Instance.SetFlagStatus(ECEventFlags.check_photo ,1,true);
+			FlagManager.Instance.SetFlagStatus(ECEventFlags.LK_SCRAP_ONOPHOTO, EventFlagStatus.First, true);
+			FlagManager.Instance.SetFlagStatus(ECEventFlags.check_photo ,EventFlagStatus.First,true);
 			Persistence.SetValue(SaveKeys.geted_killphoto, true);
 			Persistence.Save();
 			Singleton<GUIGroup>.Instance.Detail.Hide();

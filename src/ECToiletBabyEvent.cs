@@ -8,7 +8,7 @@ public class ECToiletBabyEvent : ECEvent {
 
     protected override void FrameUpdate()
     {
-        if (!Excuting && FlagManager.Instance.GetFlagStatus(Flag) == 1 &&
+        if (!Excuting && FlagManager.Instance.GetFlagStatus(Flag) == EventFlagStatus.First &&
 
             Singleton<GUIGroup>.Instance.DialogParent.childCount == 0)
         {
@@ -20,7 +20,7 @@ public class ECToiletBabyEvent : ECEvent {
     IEnumerator EventCoroutine()
     {
         GameController.Instance.Lock();
-		FlagManager.Instance.SetFlagStatus(ECEventFlags.baby_sound, 4, true);
+		FlagManager.Instance.SetFlagStatus(ECEventFlags.baby_sound, EventFlagStatus.Hidden, true);
         GameManager.Sound.PlaySE(Sounds.se_voice_baby2);
 
         Sprite.gameObject.SetActive(true);
@@ -32,11 +32,11 @@ public class ECToiletBabyEvent : ECEvent {
 		Sprite.ColorTo(new Color(1f, 1f, 1f, 0f), 1f);
         yield return new WaitForSeconds(1f);
 
-		if (FlagManager.Instance.GetFlagStatus(ECEventFlags.love_mark_14) == 0)
-			FlagManager.Instance.SetFlagStatus(ECEventFlags.love_mark_14, 1);
+		if (FlagManager.Instance.GetFlagStatus(ECEventFlags.love_mark_14) == EventFlagStatus.Initlize)
+			FlagManager.Instance.SetFlagStatus(ECEventFlags.love_mark_14, EventFlagStatus.First);
 
-		FlagManager.Instance.SetFlagStatus(ECEventFlags.toilet_horror_naomi, 1);
-		FlagManager.Instance.SetFlagStatus(Flag, 4, true, true);
+		FlagManager.Instance.SetFlagStatus(ECEventFlags.toilet_horror_naomi, EventFlagStatus.First);
+		FlagManager.Instance.SetFlagStatus(Flag, EventFlagStatus.Hidden, true, true);
         GameController.Instance.UnLock();
     }
 }

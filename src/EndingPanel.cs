@@ -35,7 +35,7 @@ public class EndingPanel : Panel
 
         if(number == 1)
         {
-            FlagManager.Instance.SetFlagStatus(ECEventFlags.clear_bad_end1, 2);
+            FlagManager.Instance.SetFlagStatus(ECEventFlags.clear_bad_end1, EventFlagStatus.Normal);
             ScrollText.text = Localize.Format(Strings.LK_BADENDROLL1);
             ScrollArea.transform.SetLocalY(-ScrollText.GetEstimatedMeshBoundsForString(ScrollText.text).size.y - 800);
 
@@ -56,7 +56,7 @@ public class EndingPanel : Panel
         }
         else if(number == 2)
         {
-            FlagManager.Instance.SetFlagStatus(ECEventFlags.clear_bad_end2, 2);
+            FlagManager.Instance.SetFlagStatus(ECEventFlags.clear_bad_end2, EventFlagStatus.Normal);
             Background1Fade.color = new Color(0,0,0,1);
             ScrollArea.gameObject.SetActive(false);
             ScrollText.text = Localize.Format(Strings.LK_GOODENDROLL);
@@ -71,7 +71,7 @@ public class EndingPanel : Panel
         }
         else if(number == 3)
         {
-            FlagManager.Instance.SetFlagStatus(ECEventFlags.clear_good_end, 2);
+            FlagManager.Instance.SetFlagStatus(ECEventFlags.clear_good_end, EventFlagStatus.Normal);
             Background2Fade.color = new Color(0,0,0,1);
             BackButton.Method = "GoJusou";
             ScrollText.text = Localize.Format(Strings.LK_GOODENDROLL2);
@@ -86,7 +86,7 @@ public class EndingPanel : Panel
         }
         else if(number == 4)
         {
-            FlagManager.Instance.SetFlagStatus(ECEventFlags.clear_secret_end, 2);
+            FlagManager.Instance.SetFlagStatus(ECEventFlags.clear_secret_end, EventFlagStatus.Normal);
             ScrollText.text = Localize.Format(Strings.LK_SECRETENDROLL);
             ScrollArea.transform.SetLocalY(-ScrollText.GetEstimatedMeshBoundsForString(ScrollText.text).size.y - 800);
             if (PlayerDatas.Instance.IsEnableMusic)

@@ -39,7 +39,7 @@ public class HUDPanel : Panel
         {
             if(!string.IsNullOrEmpty(hintData.Flag))
             {
-                if(FlagManager.Instance.GetFlagStatus(hintData.Flag) == 2)
+                if(FlagManager.Instance.GetFlagStatus(hintData.Flag) == EventFlagStatus.Normal)
                 {
                     NewHintIcon.gameObject.SetActive(true);
                     return;

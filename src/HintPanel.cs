@@ -40,7 +40,7 @@ public class HintPanel : Panel
         int index = 0;
         foreach (var data in MasterDatas.Hints)
         {
-            if (string.IsNullOrEmpty(data.Flag) || FlagManager.Instance.GetFlagStatus(data.Flag) == 2 || FlagManager.Instance.GetFlagStatus(data.Flag) == 4)
+            if (string.IsNullOrEmpty(data.Flag) || FlagManager.Instance.GetFlagStatus(data.Flag) == EventFlagStatus.Normal || FlagManager.Instance.GetFlagStatus(data.Flag) == EventFlagStatus.Hidden)
             {
                 string[] scene = data.Scene.Split('_');
                 if (scene.Length > 1)
@@ -65,9 +65,9 @@ public class HintPanel : Panel
         {
             if(!string.IsNullOrEmpty(data.Flag))
             {
-                if(FlagManager.Instance.GetFlagStatus(data.Flag) == 2)
+                if(FlagManager.Instance.GetFlagStatus(data.Flag) == EventFlagStatus.Normal)
                 {
-                    FlagManager.Instance.SetFlagStatus(data.Flag, 4);
+                    FlagManager.Instance.SetFlagStatus(data.Flag, EventFlagStatus.Hidden);
                 }
             }
         }

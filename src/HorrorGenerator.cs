@@ -53,7 +53,7 @@ public class HorrorGenerator : Singleton<HorrorGenerator>
 		
 		if (GameController.Instance.CurrentScene as ECCorridorScene != null)
 		{
-			if (FlagManager.Instance.GetFlagStatus(ECEventFlags.floor4_opening) != 4)
+			if (FlagManager.Instance.GetFlagStatus(ECEventFlags.floor4_opening) != EventFlagStatus.Hidden)
 			{
 				return;
 			}

@@ -18,8 +18,8 @@ public class InfirmaryPasswordDetailEventData : PasswordDetailEventData
 		
 		GameManager.Sound.PlaySE(Sounds.se_tobira_open2);
 		
-		FlagManager.Instance.SetFlagStatus(ECEventFlags.infirmary_lock_close, 4);
-		FlagManager.Instance.SetFlagStatus(ECEventFlags.infirmary_lock_open, 1, true, true);
+		FlagManager.Instance.SetFlagStatus(ECEventFlags.infirmary_lock_close, EventFlagStatus.Hidden);
+		FlagManager.Instance.SetFlagStatus(ECEventFlags.infirmary_lock_open, EventFlagStatus.First, true, true);
 		
 		NotificationCenter.Instance.PostNotification("MSG_DETAIL_EVENT", DetailEventData);
 		

@@ -15,16 +15,16 @@ public class MarkPanel : Panel
     {
         base.OnPanelHided();
 
-        if(FlagManager.Instance.GetFlagStatus(ECEventFlags.hint_02) == 1)
+        if(FlagManager.Instance.GetFlagStatus(ECEventFlags.hint_02) == EventFlagStatus.First)
         {
-            FlagManager.Instance.SetFlagStatus(ECEventFlags.hint_02, 2, true, true);
+            FlagManager.Instance.SetFlagStatus(ECEventFlags.hint_02, EventFlagStatus.Normal, true, true);
         }
 
-        if(FlagManager.Instance.GetFlagStatus(ECEventFlags.LK_SCRAP_AIAIKASA) == 0 
+        if(FlagManager.Instance.GetFlagStatus(ECEventFlags.LK_SCRAP_AIAIKASA) == EventFlagStatus.Initlize 
             && PlayerDatas.GetCurrentMarkCount() == PlayerDatas.GetTotalMarkCount())
         {
                 NotificationCenter.Instance.PostNotification("MSG_GET_SCRAP", "LK_SCRAP_AIAIKASA");
-                FlagManager.Instance.SetFlagStatus(ECEventFlags.LK_SCRAP_AIAIKASA, 1, true, true);
+                FlagManager.Instance.SetFlagStatus(ECEventFlags.LK_SCRAP_AIAIKASA, EventFlagStatus.First, true, true);
         }
     }
 }

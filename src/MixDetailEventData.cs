@@ -183,8 +183,8 @@ public class MixDetailEventData : ECDetailEventData
     {
         Close();
         NotificationCenter.Instance.PostNotification("MSG_GET_ITEM","item_stalkerphoto");
-        FlagManager.Instance.SetFlagStatus(ECEventFlags.hint_18,2);
-        FlagManager.Instance.SetFlagStatus(ECEventFlags.entrance_photo,4,true,true);
+        FlagManager.Instance.SetFlagStatus(ECEventFlags.hint_18,EventFlagStatus.Normal);
+        FlagManager.Instance.SetFlagStatus(ECEventFlags.entrance_photo,EventFlagStatus.Hidden,true,true);
 
 
     }

@@ -326,8 +326,8 @@ public class PipeDetailEventData : ECDetailEventData
 
 	void OnCompleted ()
 	{
-        FlagManager.Instance.SetFlagStatus(ECEventFlags.power_of_photoroom_on, 1);
-        FlagManager.Instance.SetFlagStatus(ECEventFlags.power_of_photoroom_off, 0, true);
+        FlagManager.Instance.SetFlagStatus(ECEventFlags.power_of_photoroom_on, EventFlagStatus.First);
+        FlagManager.Instance.SetFlagStatus(ECEventFlags.power_of_photoroom_off, EventFlagStatus.Initlize, true);
 
         Persistence.SetValue(SaveKeys.PipeGameCompleted, true);
 		Persistence.Save ();
@@ -626,7 +626,7 @@ public class ScrapItem :Button{
 	{
 		Data = data;
 
-		if (FlagManager.Instance.GetFlagStatus (data.ID) == 0)
+		if (FlagManager.Instance.GetFlagStatus (data.ID) == EventFlagStatus.Initlize)
 		{
 			Title.text = "???";
 			GetComponent <BoxCollider2D> ().enabled = false;

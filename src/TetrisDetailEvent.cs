@@ -326,8 +326,8 @@ public class TetrisDetailEventData : ECDetailEventData
 
         GameController.Instance.UnLock();
 
-        FlagManager.Instance.SetFlagStatus(ECEventFlags.b1_tetris, 4);
-        FlagManager.Instance.SetFlagStatus(ECEventFlags.b1_goto_well, 1, saveful: true, inited: true);
+        FlagManager.Instance.SetFlagStatus(ECEventFlags.b1_tetris, EventFlagStatus.Hidden);
+        FlagManager.Instance.SetFlagStatus(ECEventFlags.b1_goto_well, EventFlagStatus.First, saveful: true, inited: true);
 
         Singleton<ItemManager>.Instance.Remove("item_block_1");
         Singleton<ItemManager>.Instance.Remove("item_block_2");
