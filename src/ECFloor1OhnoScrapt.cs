@@ -1,4 +1,3 @@
-using System;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
@@ -21,22 +20,9 @@ public class ECFloor1OhnoScrapt : ECScrapEvent
 
 	private IEnumerator StartEvent()
 	{
-		IEnumerator enumerator = base.transform.GetEnumerator();
-		try
+		foreach (Transform t in base.transform)
 		{
-			while (enumerator.MoveNext())
-			{
-				Transform t = (Transform)enumerator.Current;
-				t.gameObject.SetActive(false);
-			}
-		}
-		finally
-		{
-			IDisposable disposable;
-			if ((disposable = (enumerator as IDisposable)) != null)
-			{
-				disposable.Dispose();
-			}
+			t.gameObject.SetActive(false);
 		}
 		NotificationCenter.Instance.PostNotification("MSG_GET_SCRAP", this.ScrapFlag);
 		while (Singleton<GUIGroup>.Instance.ScrapDetail.gameObject.activeInHierarchy)
